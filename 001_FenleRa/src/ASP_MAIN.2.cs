@@ -12,6 +12,7 @@ using Bl = System.Boolean;
 using Rt = System.IntPtr;
 using Se = System.Text.Encoding;
 using De = System.Text.RegularExpressions.Regex;
+using TVDccl;
 
 namespace FenleRa
 {

@@ -1,10 +1,36 @@
 using System;
 using System.Windows.Forms;
+using VBLib;
+using TVDccl;
+using AlvaVel;
 
 namespace FenleRa
 {
 	public partial class ASP_MAIN : System.Windows.Forms.Form
 	{
+		public static bool OkCan { get; set; } = false;
+		private short[] AspID = new short[21];
+		private short OyaLebel;
+		private short AspCnt;
+		private bool TreeEdt;
+		private TreeNode NodX;
+		private bool TreePre;
+		private short PreCnt;
+		private string TreeLast = "";
+		private bool SplitChg;
+		private bool PDFSlideClick;
+		// The ghost bar of the splitter being dragged.
+		private PictureBox SplitDrag;
+		// The folder marked by フォルダ移動 or フォルダコピー, and whether it is copied.
+		private TreeNode CutNode;
+		private bool CopyFlg;
+
+		public ASP_MAIN()
+		{
+			InitializeComponent();
+			AspTreeView.AfterLabelEdit += AspTreeView_AfterLabelEdit;
+		}
+
 		/// <summary>
 		/// リソースのクリーンアップを実行します。
 		/// </summary>
@@ -103,9 +129,25 @@ namespace FenleRa
 
 		#region イベントプロシージャ
 
-		private void AspTreeView_Select(TreeNode TreeSelNode)
+		/// <summary>
+		/// Selects the folder of the node named TreeLast: its place in Program, its slide and its
+		/// entries.
+		/// </summary>
+		private void AspTreeView_Select()
 		{
-
+			if (string.IsNullOrEmpty(TreeLast)) return;
+			Program.Tree2nd = TreeLast.StartsWith("Nd2");
+			Program.TreePos = Convert.ToInt16(TreeLast.Substring(3));
+			DAO.Database AspDB = DBFunc.GetDB(Program.Tree2nd ? Program._2ndDBNam : Program.AspDBNam, 0);
+			if (AspDB == null) return;
+			DAO.Recordset FolderRst = DBFunc.GetRecordset(ref AspDB, "FolderTable");
+			string SldName = "";
+			if (FolderRst != null && SeekRow(FolderRst, "ID", Program.TreePos))
+				SldName = Convert.ToString(FolderRst.Fields["SLDFileName"].Value);
+			DBFunc.CloseRecordset(ref FolderRst);
+			DBFunc.CloseDB(ref AspDB);
+			AspTreeSlide.FileName = string.IsNullOrEmpty(SldName) ? "" : Program.CmdLin + SldName;
+			AspPdfList_Set();
 		}
 
 		private void AspPdfList_Set()

@@ -507,5 +507,47 @@ namespace FenleRa
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.ToolTip ToolTip1;
+		private System.Windows.Forms.MenuStrip MainMenu1;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuFile;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuFileOpen;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuFileCan;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuEdit;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuEditAdd;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuEditDel;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuEditEdt;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuDisp;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuDispTB;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuDispSB;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPop;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopAdd;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopDel;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopEdt;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopTool;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopCopy;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopCut;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopPaste;
+		private System.Windows.Forms.ToolStripMenuItem AspMnuPopSort;
+		private System.Windows.Forms.ImageList AspTreeImgList;
+		private System.Windows.Forms.GroupBox AspTreeFrame;
+		private AlvaVel.Viewer AspTreeSlide;
+		private System.Windows.Forms.PictureBox TreePic;
+		private System.Windows.Forms.PictureBox TreeImg;
+		private System.Windows.Forms.TreeView AspTreeView;
+		private System.Windows.Forms.PictureBox SplitPic;
+		private System.Windows.Forms.PictureBox SplitImg;
+		private System.Windows.Forms.GroupBox AspPdfFrame;
+		private AlvaVel.Viewer AspPDFSlide;
+		private System.Windows.Forms.ListBox AspPdfList;
+		private System.Windows.Forms.PictureBox PdfPic;
+		private System.Windows.Forms.PictureBox PDFImg;
+		private System.Windows.Forms.Label AspStatusBar;
+		private System.Windows.Forms.ToolStrip AspToolbar;
+		private System.Windows.Forms.ToolStripButton Tbar_Open;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+		private System.Windows.Forms.ToolStripButton Tbar_Cansel;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
 	}
 }

@@ -1,10 +1,12 @@
 using DAO;
 using Microsoft.CSharp.RuntimeBinder;
-using FenleRa.Properties;
 using System;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
+using VBLib;
+using TVDccl;
+using AlvaVel;
 
 namespace FenleRa
 {

@@ -3,6 +3,8 @@ using System.IO;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
+using VBLib;
+using TVDccl;
 
 namespace FenleRa
 {

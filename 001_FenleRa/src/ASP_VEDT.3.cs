@@ -5,8 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using DAO;
-using TESSLIB;
-using SectLib;
+using VBLib;
+using TVDccl;
+using AlvaVel;
 
 namespace FenleRa
 {

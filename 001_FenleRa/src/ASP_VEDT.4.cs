@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using DAO;
+using VBLib;
+using TVDccl;
+using AlvaVel;
 
 namespace FenleRa
 {

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using VBLib;
+using TVDccl;
+using AlvaVel;
 
 namespace FenleRa
 {

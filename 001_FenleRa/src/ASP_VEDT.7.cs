@@ -1,9 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Tkg.fDlg;
-using ParXml;
-using Tkg.EditData;
-using SKE;
 using System.Drawing;
 
 namespace FenleRa

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
+using VBLib;
+using TVDccl;
 
 namespace FenleRa
 {

@@ -7,6 +7,8 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AlvaVel;
+using VBLib;
+using TVDccl;
 
 namespace FenleRa
 {

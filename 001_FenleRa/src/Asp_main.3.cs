@@ -3,6 +3,8 @@ using System;
 using System.Windows.Forms;
 using DAO;
 using AlvaVel;
+using VBLib;
+using TVDccl;
 
 namespace FenleRa
 {

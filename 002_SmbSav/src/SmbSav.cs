@@ -6,6 +6,8 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
+using AlvaVel;
+using VBLib;
 
 namespace SmbSav
 {

@@ -328,5 +328,45 @@ namespace AlvaVel
 
             return false;
         }
+
+        /// <summary>
+        /// VB-style Mid with a 0-based start: a start past the end gives "", a length running past
+        /// the end, or none, gives the rest.
+        /// </summary>
+        public static string Mid(this string strVal, int iStart, int iLength = int.MaxValue)
+        {
+            if (strVal == null || iStart >= strVal.Length || iLength <= 0) return "";
+            if (iStart < 0) iStart = 0;
+            return strVal.Substring(iStart, Math.Min(iLength, strVal.Length - iStart));
+        }
+
+        /// <summary>VB-style Left: the whole text when it is shorter than asked.</summary>
+        public static string Left(this string strVal, int iLength)
+        {
+            return Mid(strVal, 0, iLength);
+        }
+
+        /// <summary>The text without its last character.</summary>
+        public static string RemoveLast(this string strVal)
+        {
+            return Left(strVal, strVal.Length - 1);
+        }
+
+        public static int ToInt(this double dVal)
+        {
+            return Convert.ToInt32(dVal);
+        }
+
+        public static bool CompareNoCase(this string strVal, string strData)
+        {
+            return string.Compare(strVal, strData, true) == 0;
+        }
+
+        /// <summary>The number that the text holds, or 0 when it holds none.</summary>
+        public static int ConvertToInt32(this string strVal)
+        {
+            int iRet;
+            return int.TryParse(strVal?.Trim(), out iRet) ? iRet : 0;
+        }
     }
 }
