@@ -21,7 +21,8 @@ for lib in user32 kernel32; do
 done
 
 if [ "${1:-}" = test ]; then
-    export MONO_IOMAP=all LANG=ja_JP.SJIS
+    # The tests keep their settings in a registry of their own.
+    export MONO_IOMAP=all LANG=ja_JP.SJIS MONO_REGISTRY_PATH="$PWD/obj/registry"
     unset LC_ALL
-    xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe bin/Tests/Tests.dll
+    xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe bin/Tests/Tests.dll "${@:2}"
 fi
