@@ -21,8 +21,9 @@ for lib in user32 kernel32; do
 done
 
 if [ "${1:-}" = test ]; then
-    # The tests keep their settings in a registry of their own.
-    export MONO_IOMAP=all LANG=ja_JP.SJIS MONO_REGISTRY_PATH="$PWD/obj/registry"
+    runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+    # The tests keep their settings (Mono's registry is under $HOME/.mono) apart from the user's.
+    export MONO_IOMAP=all LANG=ja_JP.SJIS HOME="$PWD/obj/home"
     unset LC_ALL
-    xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe bin/Tests/Tests.dll "${@:2}"
+    xvfb-run -a mono "$runner" bin/Tests/Tests.dll "${@:2}"
 fi

@@ -170,11 +170,13 @@ namespace SmbSav
                         sectionType = reader.ReadByte();
                         imagePosition = reader.ReadInt32();
                         imageSize = reader.ReadInt32();
+                        long nextSection = inputStream.Position;
 
                         // Type 2 data has no BMP file header. The fields read here come from its
                         // info header before the pixel data is copied.
                         if (sectionType == 2)
                         {
+                            inputStream.Seek(imagePosition, SeekOrigin.Begin);
                             reader.ReadBytes(14); 
                             ushort bitsPerPixel = reader.ReadUInt16();
                             reader.ReadBytes(4); 
@@ -217,6 +219,7 @@ namespace SmbSav
                                 img = System.Drawing.Image.FromStream(outputStream);
                             }
                         }
+                        inputStream.Seek(nextSection, SeekOrigin.Begin);
                     }
                 }
             }
