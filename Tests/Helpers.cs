@@ -53,6 +53,25 @@ static class Ui
         return text;
     }
 
+    /// <summary>Runs act; the Asp_FileFrm it opens gets the named file chosen (null: cancelled).</summary>
+    public static void Pick(string file, Action act)
+    {
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms)
+            {
+                if (!(f is FenleRa.Asp_FileFrm) || !f.Visible) continue;
+                ListBox list = Get<ListBox>(f, "FileLst");
+                list.SelectedItem = file;
+                f.DialogResult = file == null ? DialogResult.Cancel : DialogResult.OK;
+                break;
+            }
+        };
+        timer.Start();
+        try { act(); } finally { timer.Dispose(); }
+    }
+
     public static string TempDir()
     {
         string d = Path.Combine(Path.GetTempPath(), "t" + Guid.NewGuid().ToString("N").Substring(0, 8));
