@@ -15,7 +15,7 @@ public class FenleRaVedtTests
     static void Set(string key, string value) { Interaction.SaveSetting(App, "Settings", key, value); }
     static string Setting(string key) { return Interaction.GetSetting(App, "Settings", key, ""); }
 
-    /// <summary>A symbol: its .PDF with three variables, its .PMN table (one row split over two lines).</summary>
+    /// <summary>A symbol: its .PDF with three variables, its .PMN table (one row split over two lines, one short).</summary>
     public static string Symbol(bool withPmn = true)
     {
         string dir = Ui.TempDir();
@@ -33,11 +33,12 @@ public class FenleRaVedtTests
                 "1", "ｺﾒﾝﾄ", "6", "0", "呼び",
                 "2", "V1", "6", "0", "幅",
                 "3", "V2", "6", "0", "高さ",
-                "4",
+                "5",
                 "A1    110   210",
                 "A2    120   220",
-                "A3    130   ",
-                "A3          230" }, Sjis);
+                "A3    130   230",
+                "A3    140   240",
+                "A4    150" }, Sjis);
         File.WriteAllBytes(Path.ChangeExtension(pdf, "SLD"), Ui.Slide(Ui.Vector(0, 0, 639, 479)));
         return pdf;
     }
@@ -66,7 +67,104 @@ public class FenleRaVedtTests
         {
             Assert.Equal(new[] { "V1(幅)", "V2(高さ)", "V5(厚み)" }, Column(Vars(v), 0));
             Assert.Equal(new[] { "100", "200", "3.2" }, Column(Vars(v), 1));
-            Assert.Equal(new[] { "A1", "A2", "A3" }, Column(Table(v), 1));
+            Assert.Equal(new[] { "A1", "A2", "A3", "A4" }, Column(Table(v), 1));
+            Assert.Equal(new[] { "210", "220", "230", "" }, Column(Table(v), 3));
         }
+    }
+
+    /// <summary>A left click on a grid cell, as the grid's Click handler gets it.</summary>
+    static void ClickCell(DataGridView g, int col, int row)
+    {
+        System.Drawing.Rectangle r = g.GetCellDisplayRectangle(col, row, false);
+        Ui.Call(g, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+    }
+
+    [Fact]
+    public void RowClickFillsValuesAndOkWritesTheAnswerAndSettings()
+    {
+        string pdf = Symbol();
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            ClickCell(Table(v), 1, 1);
+            Assert.Equal(new[] { "120", "220", "3.2" }, Column(Vars(v), 1));
+            Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick();
+            Assert.False(v.Visible);
+        }
+        Assert.Equal(new[] { "3", "V1(幅)", "120", "V2(高さ)", "220", "V5(厚み)", "3.2" }, Ret("aspal.ret"));
+        Assert.Equal(new[] { pdf, "PARASMB" }, Ret("aspal.ret2"));
+        Assert.True(Program.SelectVar);
+        Assert.Equal("2", Setting("TBLLast"));
+        Assert.Equal("220", Setting("SmbTbl2"));
+
+        // The next start on the same entry shows the remembered values and row.
+        Set("SmbTbl1", "111");
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            Assert.Equal(new[] { "111", "220", "3.2" }, Column(Vars(v), 1));
+            Assert.True(Table(v)[1, 1].Selected);
+        }
+    }
+
+    [Fact]
+    public void ValueListOpensByClickAndEnterAndChoosing()
+    {
+        string pdf = Symbol();
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            ClickCell(Table(v), 1, 2);
+            ComboBox list = Ui.Get<ComboBox>(v, "CurCmb");
+            ClickCell(Vars(v), 1, 0);
+            Assert.True(list.Visible);
+            Assert.Equal(new[] { "130", "140" }, list.Items.Cast<object>().Select(Convert.ToString));
+            Ui.Call(v, "CurCmb_DropDown", list, EventArgs.Empty);
+            list.SelectedIndex = 1;
+            Assert.False(list.Visible);
+            Assert.Equal("140", Vars(v)[1, 0].Value);
+            Assert.Equal("240", Vars(v)[1, 1].Value);
+
+            Vars(v).ClearSelection();
+            Vars(v).Rows[1].Selected = true;
+            Ui.Call(v, "Vedt_NowFGrid_KeyDown", Vars(v), new KeyEventArgs(Keys.Return));
+            Assert.True(list.Visible);
+        }
+    }
+
+    [Fact]
+    public void EmptyValueIsRefusedAndCancelWritesNoSelect()
+    {
+        string pdf = Symbol();
+        File.Delete(Path.Combine(Program.TmpPath, "aspal.ret"));
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            Vars(v)[1, 0].Value = "";
+            Assert.Equal("値を入力してください。", Ui.Answer(DialogResult.OK, Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick));
+            Assert.False(File.Exists(Path.Combine(Program.TmpPath, "aspal.ret")));
+            Ui.Get<Button>(v, "VEdt_CanBtn").PerformClick();
+        }
+        Assert.Equal(new[] { "NO SELECT" }, Ret("aspal.ret2"));
+        Assert.False(ASP_MAIN.OkCan);
+        Assert.False(Program.SelectVar);
+    }
+
+    [Fact]
+    public void TwoPointButtonAndTheDistanceItBringsBack()
+    {
+        string pdf = Symbol();
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            Vars(v).ClearSelection();
+            Vars(v)[1, 2].Selected = true;
+            Ui.Get<ToolStrip>(v, "Vedt_Toolbar").Items[0].PerformClick();
+        }
+        Assert.Equal("4", Setting("AspMode"));
+        Assert.Equal("3", Setting("DistNo"));
+        Assert.Equal(7, Ret("aspal.ret").Length);
+        Set("AspDist", "12.5");
+        using (ASP_VEDT v = Open(pdf, 4))
+        {
+            Assert.Equal("12.5", Vars(v)[1, 2].Value);
+            Assert.Equal(2, Program.ExecMode);
+        }
+        Assert.Equal("2", Setting("AspMode"));
     }
 }

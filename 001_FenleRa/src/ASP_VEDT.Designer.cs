@@ -27,12 +27,12 @@ namespace FenleRa
                 for ( int i = 1;  i <= Vedt_NowFGrid.RowCount;  i++ ){
                     Rset.FindFirst("ValNum = " + Convert.ToString(i));
                     if (Rset.NoMatch) {
-                        RBuff[i] = 0;
+                        RBuff[i - 1] = 0;
                     }else{
                         if (Convert.ToDouble(Rset.Fields["Valdis"].Value) > 0) {
-                            RBuff[i] = Convert.ToInt16(Rset.Fields["Valdis"].Value);
+                            RBuff[i - 1] = Convert.ToInt16(Rset.Fields["Valdis"].Value);
                         } else {
-                            RBuff[i] = 0;
+                            RBuff[i - 1] = 0;
                         }
                     }
                 }
@@ -54,7 +54,7 @@ namespace FenleRa
                         if (Convert.ToDouble(Convert.ToString(Rset.Fields[RBuff[NowRow]].Value).Trim()) > ToDis)
                         {
                             ToDis = Convert.ToDouble(Convert.ToString(Rset.Fields[RBuff[NowRow]].Value).Trim());
-                            for (int i = 1; i <= Vedt_NowFGrid.RowCount; i++)
+                            for (int i = 0; i < Vedt_NowFGrid.RowCount; i++)
                             {
                                 if ((RBuff[i] > 0) && (i != NowRow))
                                 {
