@@ -73,10 +73,23 @@ public class FenleRaVedtTests
     }
 
     /// <summary>A left click on a grid cell, as the grid's Click handler gets it.</summary>
-    static void ClickCell(DataGridView g, int col, int row)
+    static void ClickCell(DataGridView g, int col, int row, MouseButtons button = MouseButtons.Left)
     {
         System.Drawing.Rectangle r = g.GetCellDisplayRectangle(col, row, false);
-        Ui.Call(g, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+        Ui.Call(g, "OnClick", new MouseEventArgs(button, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+    }
+
+    /// <summary>A right click on a row (col 0) or column (row -1) header, then an item of its menu.</summary>
+    static void HeaderMenu(ASP_VEDT v, int col, int row, string item)
+    {
+        ClickCell(Table(v), col, row, MouseButtons.Right);
+        Ui.Get<ContextMenuStrip>(v, "Vedt_FlexMenu").Close();
+        Ui.Call(v, item + "_Click", null, EventArgs.Empty);
+    }
+
+    static string[][] Cells(DataGridView g)
+    {
+        return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Skip(1).Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
     }
 
     [Fact]
@@ -166,5 +179,68 @@ public class FenleRaVedtTests
             Assert.Equal(2, Program.ExecMode);
         }
         Assert.Equal("2", Setting("AspMode"));
+    }
+
+    [Fact]
+    public void TableEditingWritesThePmnThatReopensTheSame()
+    {
+        string pdf = Symbol();
+        string[][] edited;
+        string[] headers;
+        using (ASP_VEDT v = Open(pdf, 3))
+        {
+            Assert.Equal("Aspal テーブル編集", v.Text);
+            DataGridView t = Table(v);
+            HeaderMenu(v, 2, -1, "VedtHdrPopRen");
+            TextBox edit = Ui.Get<TextBox>(v, "CurEdit");
+            Assert.True(edit.Visible);
+            edit.Text = "W";
+            Ui.Call(v, "CurEdit_KeyDown", edit, new KeyEventArgs(Keys.Enter));
+            Assert.Equal("W", t.Columns[2].HeaderText);
+
+            HeaderMenu(v, 0, 1, "VedtHdrPopBef");
+            Assert.Equal("A2", t[1, 0].Value);
+            HeaderMenu(v, 0, 0, "VedtHdrPopCpy");
+            Ui.Answer(DialogResult.Yes, () => HeaderMenu(v, 0, 4, "VedtHdrPopDel"));
+            Assert.Equal(new[] { "A2", "A2", "A1", "A3", "A4" }, Column(t, 1));
+
+            HeaderMenu(v, 3, -1, "VedtHdrPopIns");
+            ComboBox vars = Ui.Get<ComboBox>(v, "Vedt_Combo");
+            Assert.Equal(new[] { "厚み (V5)" }, vars.Items.Cast<object>().Select(Convert.ToString));
+            Ui.Call(v, "Vedt_Combo_KeyDown", vars, new KeyEventArgs(Keys.Return));
+            Assert.Equal("厚み", t.Columns[3].HeaderText);
+            Ui.Answer(DialogResult.Yes, () => HeaderMenu(v, 2, -1, "VedtHdrPopDel"));
+            Assert.Equal(new[] { "", "呼び", "厚み", "高さ" }, t.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            t[2, 0].Value = "1.6";
+            HeaderMenu(v, 3, -1, "VedtHdrPopAdd");
+            Assert.Equal(new[] { "W (V1)" }, vars.Items.Cast<object>().Select(Convert.ToString));
+            Ui.Call(v, "Vedt_Combo_KeyDown", vars, new KeyEventArgs(Keys.Return));
+            Assert.Equal(new[] { "", "呼び", "厚み", "高さ", "W" }, t.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            edited = Cells(t);
+            headers = t.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+            Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick();
+        }
+        using (ASP_VEDT v = Open(pdf, 3))
+        {
+            Assert.Equal(edited, Cells(Table(v)));
+            Assert.Equal(headers, Table(v).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        }
+    }
+
+    [Fact]
+    public void WithoutPmnANewTableIsMadeFromTheVariables()
+    {
+        string pdf = Symbol(false);
+        using (ASP_VEDT v = Open(pdf, 3))
+        {
+            DataGridView t = Table(v);
+            Assert.Equal(new[] { "呼び", "幅", "高さ", "厚み" }, t.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText));
+            Assert.Equal(new[] { "1" }, Column(t, 0));
+            t[1, 0].Value = "S1";
+            t[3, 0].Value = "25";
+            Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick();
+        }
+        using (ASP_VEDT v = Open(pdf, 3))
+            Assert.Equal(new[] { new[] { "S1", "", "25", "" } }, Cells(Table(v)));
     }
 }

@@ -57,6 +57,7 @@ namespace FenleRa
                 // sorting are turned off here.
                 newCol.Frozen = false;
                 newCol.SortMode = DataGridViewColumnSortMode.NotSortable;
+                newCol.HeaderCell = new DataGridViewColumnHeaderCell();
                 newCol.Name = "";
                 newCol.HeaderText = "";
                 Vedt_FlexGrid.Columns.Add(newCol);
@@ -253,6 +254,7 @@ namespace FenleRa
                         Vedt_FlexGrid.SelectionMode = DataGridViewSelectionMode.FullColumnSelect;
                         for (int i = Vedt_FlexGrid.RowCount - 1; i >= 0; i--)
                             Vedt_FlexGrid[CurCol, i].Selected = true;
+                        Vedt_FlexGrid.Columns[CurCol].Selected = true;
                         
                         int ndx;
                         ndx = Vedt_FlexMenu.Items.IndexOf(VedtHdrPopBef);
@@ -335,6 +337,7 @@ namespace FenleRa
                         Vedt_FlexGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                         for (int i = Vedt_FlexGrid.ColumnCount - 1; i >= 0; i--)
                             Vedt_FlexGrid[i, CurRow].Selected = true;
+                        Vedt_FlexGrid.Rows[CurRow].Selected = true;
                         
                         int ndx;
                         ndx = Vedt_FlexMenu.Items.IndexOf(VedtHdrPopBef);
@@ -419,6 +422,7 @@ namespace FenleRa
                         Vedt_FlexGrid.SelectionMode = DataGridViewSelectionMode.FullColumnSelect;
                         for (int i = Vedt_FlexGrid.RowCount - 1; i >= 0; i--)
                             Vedt_FlexGrid[CurCol, i].Selected = true;
+                        Vedt_FlexGrid.Columns[CurCol].Selected = true;
                     }
                     else if ((CurCol == 0) && (CurRow >= 0))
                     {
@@ -438,6 +442,7 @@ namespace FenleRa
                         Vedt_FlexGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                         for (int i = Vedt_FlexGrid.ColumnCount - 1; i >= 0; i--)
                             Vedt_FlexGrid[i, CurRow].Selected = true;
+                        Vedt_FlexGrid.Rows[CurRow].Selected = true;
                     }
                     else
                     {

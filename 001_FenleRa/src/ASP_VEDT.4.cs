@@ -57,6 +57,7 @@ namespace FenleRa
                         {
                             Vedt_FlexGrid[ClickCol, i].Selected = true;
                         }
+                        Vedt_FlexGrid.Columns[ClickCol].Selected = true;
                         CurEdit_Show();
                     }
                 }
@@ -77,6 +78,7 @@ namespace FenleRa
                         {
                             Vedt_FlexGrid[ClickCol, i].Selected = true;
                         }
+                        Vedt_FlexGrid.Columns[ClickCol].Selected = true;
                         CurEdit_Show();
                     }
                 }
@@ -226,7 +228,7 @@ namespace FenleRa
                                 OleRs.AddNew();
                                 OleRs.Fields["Valnum"].Value = VCnt.ToString();
                                 OleRs.Fields["ValNo"].Value = n1.ToString();
-                                OleRs.Fields["ValName"].Value = st3;
+                                OleRs.Fields["ValName"].Value = st2;
                                 OleRs.Fields["Valdis"].Value = 0;
                                 // Every variable starts with length 10 and 0 decimals.
                                 // Vedt_PMN_Read overwrites these values for variables that appear
@@ -599,11 +601,11 @@ namespace FenleRa
                                     if (n1 == 0)
                                     {
                                         OleRs.Fields["ValName"].Value = "呼び";
-                                        Vedt_FlexGrid[1, 0].Value = "呼び";
+                                        Vedt_FlexGrid.Columns[1].HeaderText = "呼び";
                                     }
                                     else
                                     {
-                                        Vedt_FlexGrid[n1 + 1, 0].Value = OleRs.Fields["ValName"].Value;
+                                        Vedt_FlexGrid.Columns[n1 + 1].HeaderText = OleRs.Fields["ValName"].Value;
                                     }
                                     OleRs.Fields["Valdis"].Value = n1 + 1;
                                     OleRs.Fields["ValLen"].Value = 10;
@@ -612,9 +614,8 @@ namespace FenleRa
                                 }
                             }
 
-                            Vedt_FlexGrid[0, 1].Value = "1";
+                            Vedt_FlexGrid[0, 0].Value = "1";
                             Vedt_FlexGrid.RowCount = 1;
-                            Vedt_FlexGrid.ColumnCount = 1;
                             NewPmn = true;
                         }
                         else

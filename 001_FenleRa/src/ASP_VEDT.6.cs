@@ -97,7 +97,7 @@ namespace FenleRa
 							text = "";
 							for (int k = 1; k < columnCount2; k++)
 							{
-								string text2 = this.Vedt_FlexGrid[k, j].Value.ToString();
+								string text2 = Convert.ToString(this.Vedt_FlexGrid[k, j].Value);
 								Recordset.FindFirst("Valdis = " + k.ToString());
 								if (!Recordset.NoMatch)
 								{

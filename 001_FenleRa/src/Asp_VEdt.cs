@@ -806,6 +806,7 @@ namespace FenleRa
 				GivenColumn.Frozen = false;
 				GivenColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
 				GivenColumn.Name = "";
+				GivenColumn.HeaderCell = new DataGridViewColumnHeaderCell();
 				GivenColumn.HeaderText = "";
 				Vedt_FlexGrid.Columns.Insert(x, GivenColumn);
 				n = Vedt_FlexGrid.Rows.Count;
