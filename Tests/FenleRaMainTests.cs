@@ -85,7 +85,7 @@ public class FenleRaMainTests
             TreeNode a = root.Nodes[0];
             a.Expand();
             Assert.Equal("フォルダB", a.Nodes[0].Text);
-            Assert.Equal(0, root.Nodes[1].Nodes.Count);
+            Assert.Empty(root.Nodes[1].Nodes);
         }
     }
 
@@ -112,5 +112,171 @@ public class FenleRaMainTests
         }
         Assert.Equal("3", Setting("TreeLast"));
         Assert.Equal(dir + "/SMBE2.PDF", Setting("LastPDF"));
+    }
+
+    static TreeNode Node(ASP_MAIN main, string text)
+    {
+        return Tree(main).Nodes.Cast<TreeNode>().SelectMany(Flatten).First(n => n.Text == text);
+    }
+
+    static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNode n)
+    {
+        return new[] { n }.Concat(n.Nodes.Cast<TreeNode>().SelectMany(Flatten));
+    }
+
+    /// <summary>Selects a folder node as a click on it does.</summary>
+    static void Select(ASP_MAIN main, TreeNode n)
+    {
+        Ui.Call(main, "AspTreeView_NodeClick", null, new TreeNodeMouseClickEventArgs(n, MouseButtons.Left, 1, 0, 0));
+    }
+
+    static void Menu(ASP_MAIN main, string item) { Ui.Call(main, item + "_Click", null, EventArgs.Empty); }
+
+    /// <summary>Types a label into the node's edit box and ends the edit, as Enter does.</summary>
+    static void Type(ASP_MAIN main, TreeNode node, string label)
+    {
+        Tree(main).Controls.OfType<TextBox>().First(b => b.Visible).Text = label;
+        node.EndEdit(false);
+    }
+
+    [Fact]
+    public void CancelTellsTheCallerNothingWasChosen()
+    {
+        string dir = Converted();
+        using (ASP_MAIN main = Start(dir))
+        {
+            ASP_MAIN.OkCan = true;
+            ToolStrip bar = Ui.Get<ToolStrip>(main, "AspToolbar");
+            Ui.Call(main, "AspToolbar_ButtonClick", bar, new ToolStripItemClickedEventArgs(bar.Items[2]));
+            Assert.False(ASP_MAIN.OkCan);
+            Assert.False(main.Visible);
+        }
+        Assert.Equal(new[] { "NO SELECT" }, File.ReadAllLines(Path.Combine(Program.TmpPath, "aspal.ret2")));
+    }
+
+    [Fact]
+    public void FolderEditsAreStoredInTheDatabase()
+    {
+        string dir = Converted();
+        using (ASP_MAIN main = Start(dir))
+        {
+            Node(main, "Folder A").Expand();
+            Select(main, Node(main, "パラメトリックシンボル"));
+            Menu(main, "AspMnuPopAdd");
+            TreeNode added = Tree(main).SelectedNode.Nodes.Cast<TreeNode>().Last();
+            Type(main, added, "New F");
+            Select(main, Node(main, "Folder C"));
+            Menu(main, "AspMnuPopEdt");
+            Type(main, Node(main, "Folder C"), "Folder Z");
+
+            Menu(main, "AspMnuPopCut");
+            Select(main, Node(main, "Folder A"));
+            Menu(main, "AspMnuPopPaste");
+            Node(main, "Folder A").Expand();
+            Menu(main, "AspMnuPopCut");
+            Select(main, Node(main, "フォルダB"));
+            Menu(main, "AspMnuPopPaste");                       // not into itself or below
+            Menu(main, "AspMnuPopCopy");
+            Select(main, Node(main, "New F"));
+            Menu(main, "AspMnuPopPaste");
+        }
+        using (ASP_MAIN main = Start(dir))
+        {
+            TreeNode root = Tree(main).Nodes[0];
+            Assert.Equal(new[] { "Folder A", "New F" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Node(main, "Folder A").Expand();
+            Node(main, "New F").Expand();
+            Assert.Equal(new[] { "フォルダB", "Folder Z" }, Node(main, "Folder A").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            TreeNode copy = Node(main, "New F").Nodes[0];
+            Assert.Equal("フォルダB", copy.Text);
+            Select(main, copy);
+            Assert.Equal(new[] { "Entry 2", "Entry 2b" }, Entries(main).Items.Cast<object>().Select(o => o.ToString()));
+
+            Select(main, Node(main, "Folder A"));
+            Assert.Equal("Folder A を削除してよろしいですか", Ui.Answer(DialogResult.Yes, () => Menu(main, "AspMnuPopDel")));
+            Assert.Equal(new[] { "New F" }, Tree(main).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
+    }
+
+    [Fact]
+    public void EntryEditsAddDeleteAndOpenTheTable()
+    {
+        string dir = Converted();
+        File.Copy(FenleRaVedtTests.Symbol(), Path.Combine(dir, "NEW.PDF"));
+        using (ASP_MAIN main = Start(dir))
+        {
+            Select(main, Node(main, "Folder C"));
+            Ui.Pick("NEW.PDF", () => Menu(main, "AspMnuEditAdd"));
+            Assert.Equal(new[] { "Entry 3", "NEW" }, Entries(main).Items.Cast<object>().Select(o => o.ToString()));
+            Entries(main).SelectedItem = "NEW";
+            Assert.Equal(Path.Combine(dir, "NEW.PDF"), Program.SelPDFName);
+
+            bool tableEdit = false;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                ASP_VEDT v = Application.OpenForms.OfType<ASP_VEDT>().FirstOrDefault();
+                if (v == null) return;
+                tableEdit = v.Text == "Aspal テーブル編集" && Program.ExecMode == 3;
+                v.Close();
+            };
+            timer.Start();
+            Menu(main, "AspMnuEditEdt");
+            timer.Dispose();
+            Assert.True(tableEdit);
+            Assert.Equal(1, Program.ExecMode);
+
+            Entries(main).SelectedItem = "Entry 3";
+            Ui.Answer(DialogResult.Yes, () => Menu(main, "AspMnuEditDel"));
+            Assert.Equal(new[] { "NEW" }, Entries(main).Items.Cast<object>().Select(o => o.ToString()));
+        }
+    }
+
+    [Fact]
+    public void LayoutIsSavedOnCloseAndRestored()
+    {
+        string dir = Converted();
+        int top;
+        using (ASP_MAIN main = Start(dir))
+        {
+            ToolStrip bar = Ui.Get<ToolStrip>(main, "AspToolbar");
+            Ui.Get<ToolStripMenuItem>(main, "AspMnuDispTB").PerformClick();
+            Assert.False(bar.Visible);
+            Ui.Get<ToolStripMenuItem>(main, "AspMnuDispTB").PerformClick();
+            Assert.True(bar.Visible);
+
+            PictureBox split = Ui.Get<PictureBox>(main, "SplitImg");
+            top = split.Top;
+            Ui.Call(main, "SplitImg_MouseDown", split, new MouseEventArgs(MouseButtons.Left, 1, 5, 2, 0));
+            Ui.Call(main, "SplitImg_MouseMove", split, new MouseEventArgs(MouseButtons.Left, 1, 5, 22, 0));
+            Ui.Call(main, "SplitImg_MouseUp", split, new MouseEventArgs(MouseButtons.Left, 1, 5, 22, 0));
+            Assert.Equal(top + 22, split.Top);
+            top = split.Top;
+
+            // SizeControls keeps the splitter 200 twips below the tree frame's top.
+            split.Top = 0;
+            Ui.Call(main, "SizeControls");
+            Assert.True(split.Top >= Ui.Get<GroupBox>(main, "AspTreeFrame").Top);
+            split.Top = top;
+            Ui.Call(main, "SizeControls");
+            main.Close();
+        }
+        using (ASP_MAIN main = Start(dir))
+            Assert.Equal(top, Ui.Get<PictureBox>(main, "SplitImg").Top);
+    }
+
+    [Fact]
+    public void TableEditModeShowsTheSecondDatabase()
+    {
+        string dir = Converted();
+        Set("UsrDB", "");
+        using (Start(dir, "ASPAL")) { }
+        Set("AspMode", "3");
+        using (ASP_MAIN main = Start(dir))
+        {
+            Assert.Equal(new[] { "パラメトリックシンボル", "ASPALデータ" }, Tree(main).Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("Nd21", Tree(main).Nodes[1].Name);
+        }
+        Set("AspMode", "1");
     }
 }
