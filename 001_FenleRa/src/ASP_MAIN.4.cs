@@ -29,6 +29,7 @@ namespace FenleRa
 		{
 			InitializeComponent();
 			AspTreeView.AfterLabelEdit += AspTreeView_AfterLabelEdit;
+			AspMnuPop.DropDown.OwnerItem = null;
 		}
 
 		/// <summary>
