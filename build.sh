@@ -25,5 +25,5 @@ if [ "${1:-}" = test ]; then
     # The tests keep their settings (Mono's registry is under $HOME/.mono) apart from the user's.
     export MONO_IOMAP=all LANG=ja_JP.SJIS HOME="$PWD/obj/home"
     unset LC_ALL
-    xvfb-run -a mono "$runner" bin/Tests/Tests.dll "${@:2}"
+    xvfb-run -a mono "$runner" bin/Tests/Tests.dll -noshadow "${@:2}"
 fi

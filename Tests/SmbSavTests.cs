@@ -173,4 +173,27 @@ public class SmbSavTests
         Assert.Throws<ArgumentException>(() => Ui.Call(program, "GetBitmapFromDwgFile", Path.ChangeExtension(single, "txt")));
         Assert.Throws<FileNotFoundException>(() => Ui.Call(program, "GetBitmapFromDwgFile", single + ".gone.dwg"));
     }
+
+    /// <summary>
+    /// The tree starts at the drives; here every drive is "/". Its node keys are upper-cased
+    /// paths, which this machine's file system cannot open below the root.
+    /// </summary>
+    [Fact]
+    public void TreeLoadsTheDrivesSubFolders()
+    {
+        Home("0");
+        using (SmbSav.SmbSav form = Start())
+        {
+            TreeView tree = Ui.Get<TreeView>(form, "SmbSavTreeView");
+            TreeNode drive = tree.Nodes[0];
+            Assert.Equal("/", drive.Name);
+            TreeNodeMouseClickEventArgs click = new TreeNodeMouseClickEventArgs(drive, MouseButtons.Left, 1, 0, 0);
+            Ui.Call(form, "SmbSavTreeView_NodeMouseDoubleClick", tree, click);
+            Assert.Empty(drive.Nodes);
+            Ui.Call(form, "SmbSavTreeView_NodeMouseClick", tree, click);
+            Ui.Call(form, "SmbSavTreeView_NodeMouseDoubleClick", tree, click);
+            Assert.Equal("/TMP\\", drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "tmp").Name);
+            Assert.True(drive.IsExpanded);
+        }
+    }
 }
