@@ -23,6 +23,7 @@ done
 if [ "${1:-}" = test ]; then
     runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
     # The tests keep their settings (Mono's registry is under $HOME/.mono) apart from the user's.
+    rm -rf obj/home
     export MONO_IOMAP=all LANG=ja_JP.SJIS HOME="$PWD/obj/home"
     unset LC_ALL
     xvfb-run -a mono "$runner" bin/Tests/Tests.dll -noshadow "${@:2}"

@@ -119,7 +119,7 @@ public class AlvaVelTests
         Assert.Equal(12, ExtendFunc.ConvertToInt32(" 12 "));
         Assert.Equal(0, ExtendFunc.ConvertToInt32("x"));
         Assert.True(ExtendFunc.CompareNoCase("$var", "$VAR"));
-        Assert.Equal("C:\\HOME\\BLOCK\\SYMBOL", VBLib.FunctionClass.PathCombine("C:\\HOME", "BLOCK\\SYMBOL"));
+        Assert.Equal("C:/HOME/BLOCK/SYMBOL", VBLib.FunctionClass.PathCombine("C:\\HOME", "BLOCK\\SYMBOL"));
         Assert.Equal("/tmp/x", VBLib.FunctionClass.PathCombine("/tmp/", "x"));
     }
 }

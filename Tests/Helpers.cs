@@ -29,7 +29,8 @@ static class Ui
         }
         catch (TargetInvocationException e)
         {
-            throw e.InnerException;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            throw;
         }
     }
 

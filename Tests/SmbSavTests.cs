@@ -44,13 +44,13 @@ public class SmbSavTests
         using (SmbSav.SmbSav form = Start())
         {
             Assert.Equal("記号登録", form.Text);
-            Assert.EndsWith("BLOCK\\SYMBOL\\", SmbSav.SmbSav.SelDir);
+            Assert.EndsWith("BLOCK/SYMBOL\\", SmbSav.SmbSav.SelDir);
         }
         Home("1");
         using (SmbSav.SmbSav form = Start())
         {
             Assert.Equal("部品登録", form.Text);
-            Assert.EndsWith("BLOCK\\PARTS\\", SmbSav.SmbSav.SelDir);
+            Assert.EndsWith("BLOCK/PARTS\\", SmbSav.SmbSav.SelDir);
         }
     }
 
@@ -68,6 +68,20 @@ public class SmbSavTests
             list.SelectedIndex = 0;
             Assert.Equal("A1", Ui.Get<TextBox>(form, "SmbSavName").Text);
             Assert.True(Ui.Get<AlvaVel.Viewer>(form, "SmbSavLstSld").Visible);
+
+            // No slide: the .wwf picture, else the drawing's own thumbnail.
+            PictureBox pic = Ui.Get<PictureBox>(form, "SmbSavLstPic");
+            new Bitmap(8, 8).Save(Path.Combine(dir, "A2.wwf"));
+            File.WriteAllBytes(Path.Combine(dir, "A2.dwg"), new byte[0]);
+            MemoryStream png = new MemoryStream();
+            new Bitmap(6, 4).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            File.Copy(Dwg(6, png.ToArray()), Path.Combine(dir, "A3.dwg"));
+            Ui.Call(form, "SetFileList", SmbSav.SmbSav.SelDir);
+            list.SelectedItem = "A2.dwg";
+            Assert.Equal(new Size(8, 8), pic.Image.Size);
+            list.SelectedItem = "A3.dwg";
+            Assert.Equal(pic.Size, pic.Image.Size);
+            Assert.Equal("A3", Ui.Get<TextBox>(form, "SmbSavName").Text);
         }
     }
 
@@ -96,7 +110,7 @@ public class SmbSavTests
         {
             Ui.Get<TextBox>(form, "SmbSavName").Text = "NEW";
             Ui.Call(form, "SmbSavName_KeyDown", null, new KeyEventArgs(Keys.Return));
-            Assert.EndsWith("BLOCK\\SYMBOL\\NEW.DWG", Setting("RETPATH"));
+            Assert.EndsWith("BLOCK/SYMBOL\\NEW.DWG", Setting("RETPATH"));
             Assert.Equal(SmbSav.SmbSav.SelDir, Setting("SymBolDir"));
         }
     }
@@ -123,7 +137,7 @@ public class SmbSavTests
         Interaction.SaveSetting(App, "Settings", "PartsDir", parts);
         using (Start()) Assert.Equal(parts + "\\", SmbSav.SmbSav.SelDir);
         Interaction.SaveSetting(App, "Settings", "PartsDir", Path.Combine(parts, "gone"));
-        using (Start()) Assert.EndsWith("BLOCK\\PARTS\\", SmbSav.SmbSav.SelDir);
+        using (Start()) Assert.EndsWith("BLOCK/PARTS\\", SmbSav.SmbSav.SelDir);
         Directory.Delete(Path.Combine(home, "BLOCK", "PARTS"));
         using (Start()) Assert.Equal(home + "\\", SmbSav.SmbSav.SelDir);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -12,13 +13,14 @@ namespace VBLib
     {
         /// <summary>
         /// Joins a folder and a name that may hold backslash-separated parts, e.g. "C:\HOME\" and
-        /// "BLOCK\SYMBOL" give "C:\HOME\BLOCK\SYMBOL". An empty folder gives the name alone.
+        /// "BLOCK\SYMBOL" give "C:\HOME\BLOCK\SYMBOL", with the separators of the machine it
+        /// runs on. An empty folder gives the name alone.
         /// </summary>
         public static string PathCombine(string strDir, string strName)
         {
-            if (string.IsNullOrEmpty(strDir) || strDir.EndsWith("\\") || strDir.EndsWith("/"))
-                return strDir + strName;
-            return strDir + "\\" + strName;
+            if (!string.IsNullOrEmpty(strDir) && !strDir.EndsWith("\\") && !strDir.EndsWith("/"))
+                strDir += "\\";
+            return (strDir + strName).Replace('\\', Path.DirectorySeparatorChar);
         }
 
         /// <summary>
