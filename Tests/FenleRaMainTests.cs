@@ -279,4 +279,33 @@ public class FenleRaMainTests
         }
         Set("AspMode", "1");
     }
+
+    /// <summary>Program.Main: ASP_MAIN, Open to ASP_VEDT, its tree button back to ASP_MAIN, Cancel ends.</summary>
+    [Fact]
+    public void MainOpensTheVariableWindowAndComesBack()
+    {
+        string dir = Converted();
+        File.Copy(FenleRaVedtTests.Symbol(), Path.Combine(dir, "SMBE3.PDF"));
+        Set("TreeLast", "4");
+        Set("LastPDF", Path.Combine(dir, "SMBE3.PDF"));
+        System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Visible);
+            if (f == null || seen.Count > 0 && seen.Last() == f.Name + f.GetHashCode()) return;
+            seen.Add(f.Name + f.GetHashCode());
+            if (f is ASP_VEDT)
+                Ui.Call(f, "Vedt_TreeBtn_Click", null, EventArgs.Empty);
+            else if (seen.Count == 1)
+                Ui.Get<ToolStripMenuItem>(f, "AspMnuFileOpen").PerformClick();
+            else
+                Ui.Get<ToolStripMenuItem>(f, "AspMnuFileCan").PerformClick();
+        };
+        timer.Start();
+        Ui.Call(typeof(Program), "Main", new object[] { new[] { dir } });
+        timer.Dispose();
+        Assert.Equal(new[] { "ASP_MAIN", "ASP_VEDT", "ASP_MAIN" }, seen.Select(n => n.Substring(0, 8)));
+        Assert.Equal(new[] { "NO SELECT" }, File.ReadAllLines(Path.Combine(Program.TmpPath, "aspal.ret2")));
+    }
 }

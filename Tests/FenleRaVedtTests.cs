@@ -243,4 +243,25 @@ public class FenleRaVedtTests
         using (ASP_VEDT v = Open(pdf, 3))
             Assert.Equal(new[] { new[] { "S1", "", "25", "" } }, Cells(Table(v)));
     }
+
+    [Fact]
+    public void VarDataAnalysisReadsItsForms()
+    {
+        using (ASP_VEDT v = new ASP_VEDT())
+        {
+            Func<string, string> read = line =>
+            {
+                object[] args = { line, "", "", "" };
+                bool ok = (bool)typeof(ASP_VEDT).GetMethod("VarDataAnalysis", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(v, args);
+                return ok ? args[1] + "|" + args[2] + "|" + args[3] : "no";
+            };
+            Assert.Equal("1|幅|100", read("V1=PRO(\"幅\",100)"));
+            Assert.Equal("12|a,b|7", read("v12 = PRO(\"a,b\",7)"));
+            Assert.Equal("3|abc|7", read("V3=PRO(\"abc,7)"));
+            Assert.Equal("4||5", read("V4=PRO(,5)"));
+            Assert.Equal("5||", read("V5=PRO(\"\")"));
+            Assert.Equal("no", read("X1=PRO(\"a\",1)"));
+            Assert.Equal("no", read("V1 PRO(\"a\",1)=2"));
+        }
+    }
 }
