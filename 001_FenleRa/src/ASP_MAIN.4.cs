@@ -29,6 +29,7 @@ namespace FenleRa
 		{
 			InitializeComponent();
 			AspTreeView.AfterLabelEdit += AspTreeView_AfterLabelEdit;
+			// The pop-up is shown on its own at the mouse; Mono cannot place it beside its hidden item.
 			AspMnuPop.DropDown.OwnerItem = null;
 		}
 

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -165,19 +166,21 @@ namespace DAO
         public void Update(int UpdateType = (int)UpdateTypeEnum.dbUpdateRegular, bool Force = false)
         {
             List<string> cols = new List<string>();
+            List<string> marks = new List<string>();
             List<object> values = new List<object>();
             for (int i = 1; i < buffer.Length; i++)
             {
                 if (adding && buffer[i] == DBNull.Value)
                     continue;
                 cols.Add(names[i - 1]);
+                marks.Add("@p" + values.Count);
                 values.Add(buffer[i]);
             }
             long rowid;
             if (adding)
             {
                 string sql = cols.Count == 0 ? "INSERT INTO " + table + " DEFAULT VALUES"
-                    : "INSERT INTO " + table + " (" + string.Join(", ", cols) + ") VALUES (" + string.Join(", ", cols.ConvertAll(c => "@p" + cols.IndexOf(c))) + ")";
+                    : "INSERT INTO " + table + " (" + string.Join(", ", cols) + ") VALUES (" + string.Join(", ", marks) + ")";
                 using (SqliteCommand cmd = db.Command(sql, values.ToArray()))
                     cmd.ExecuteNonQuery();
                 using (SqliteCommand cmd = db.Command("SELECT last_insert_rowid()"))
@@ -187,7 +190,7 @@ namespace DAO
             {
                 rowid = Convert.ToInt64(buffer[0]);
                 values.Add(rowid);
-                string sets = string.Join(", ", cols.ConvertAll(c => c + " = @p" + cols.IndexOf(c)));
+                string sets = string.Join(", ", cols.Select((c, i) => c + " = " + marks[i]));
                 using (SqliteCommand cmd = db.Command("UPDATE " + table + " SET " + sets + " WHERE rowid = @p" + cols.Count, values.ToArray()))
                     cmd.ExecuteNonQuery();
             }
