@@ -26,5 +26,6 @@ if [ "${1:-}" = test ]; then
     rm -rf obj/home
     export MONO_IOMAP=all LANG=ja_JP.SJIS HOME="$PWD/obj/home"
     unset LC_ALL
-    xvfb-run -a mono "$runner" bin/Tests/Tests.dll -noshadow "${@:2}"
+    xvfb-run -a mono "$runner" bin/Tests/Tests.dll -noshadow "${@:2}" | tee obj/test.log
+    awk '/Tests  Total:/ { gsub(/,/, ""); print $3 - $5 - $7 - $9 " passed, " $5 + $7 " failed" }' obj/test.log
 fi
