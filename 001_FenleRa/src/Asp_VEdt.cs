@@ -178,6 +178,8 @@ namespace FenleRa
 			} else {
 				Vedt_FlexMenu.Items.Clear();
 			}
+			// Mono leaves moved items in their old menu as well, where they are drawn.
+			VedtHdrPop.DropDownItems.Clear();
 			Vedt_FlexMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { VedtHdrPopBef, VedtHdrPopAft, VedtHdrPopRen, VedtHdrPopIns, VedtHdrPopDel, VedtHdrPopAdd, VedtHdrPopCpy });
 
 			if (Program.ExecMode == 3)
