@@ -191,6 +191,8 @@ public class FenleRaVedtTests
         {
             Assert.Equal("Aspal テーブル編集", v.Text);
             DataGridView t = Table(v);
+            ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(v, "Vedt_FlexMenu");
+            Assert.All(menu.Items.Cast<ToolStripItem>(), i => Assert.Same(menu, i.GetCurrentParent()));
             HeaderMenu(v, 2, -1, "VedtHdrPopRen");
             TextBox edit = Ui.Get<TextBox>(v, "CurEdit");
             Assert.True(edit.Visible);
