@@ -45,6 +45,8 @@ public class SmbSavTests
         {
             Assert.Equal("記号登録", form.Text);
             Assert.EndsWith("BLOCK/SYMBOL\\", SmbSav.SmbSav.SelDir);
+            // The slide scales with the dialog, clear of the list below it.
+            Assert.True(Ui.Get<AlvaVel.Viewer>(form, "SavSlide").Bottom < Ui.Get<ListBox>(form, "SmbSavFileLst").Top);
         }
         Home("1");
         using (SmbSav.SmbSav form = Start())
@@ -90,7 +92,8 @@ public class SmbSavTests
     {
         string home = Home("0");
         string dir = Path.Combine(home, "BLOCK", "SYMBOL");
-        File.WriteAllBytes(Path.Combine(dir, "OLD.DWG"), new byte[0]);
+        File.WriteAllBytes(Path.Combine(dir, "old.dwg"), new byte[0]);
+        File.WriteAllBytes(Path.Combine(dir, "old.sld"), Ui.Slide());
         using (SmbSav.SmbSav form = Start())
         {
             TextBox name = Ui.Get<TextBox>(form, "SmbSavName");
@@ -99,12 +102,12 @@ public class SmbSavTests
             Assert.Equal("ファイル名を入力してください。", Ui.Answer(DialogResult.OK, save.PerformClick));
             Assert.Equal("", Setting("SAVRET"));
 
-            name.Text = "OLD";
-            Assert.StartsWith("OLD.DWG はすでに存在します", Ui.Answer(DialogResult.No, save.PerformClick));
+            Ui.Get<ListBox>(form, "SmbSavFileLst").SelectedItem = "old.dwg";
+            Assert.StartsWith("old.DWG はすでに存在します", Ui.Answer(DialogResult.No, save.PerformClick));
             Assert.Equal("", Setting("SAVRET"));
             Assert.NotNull(Ui.Answer(DialogResult.Yes, save.PerformClick));
             Assert.Equal("1", Setting("SAVRET"));
-            Assert.Equal(SmbSav.SmbSav.SelDir + "OLD.DWG", Setting("RETPATH"));
+            Assert.Equal(SmbSav.SmbSav.SelDir + "old.DWG", Setting("RETPATH"));
         }
         using (SmbSav.SmbSav form = Start())
         {
@@ -189,25 +192,30 @@ public class SmbSavTests
     }
 
     /// <summary>
-    /// The tree starts at the drives; here every drive is "/". Its node keys are upper-cased
-    /// paths, which this machine's file system cannot open below the root.
+    /// The tree opens on the path from the drive ("/" here) to the start folder; a double-click
+    /// loads a folder's sub-folders, a click lists its drawings, .dwg in any case.
     /// </summary>
     [Fact]
-    public void TreeLoadsTheDrivesSubFolders()
+    public void TreeOpensOnTheFolderAndListsItsSubFolders()
     {
         Home("0");
+        string start = Path.Combine(Ui.TempDir(), "start");
+        Directory.CreateDirectory(Path.Combine(start, "sub"));
+        File.WriteAllBytes(Path.Combine(start, "sub", "a.dwg"), new byte[0]);
+        File.WriteAllBytes(Path.Combine(start, "sub", "B.DWG"), new byte[0]);
+        Interaction.SaveSetting(App, "Settings", "SymBolDir", start);
         using (SmbSav.SmbSav form = Start())
         {
             TreeView tree = Ui.Get<TreeView>(form, "SmbSavTreeView");
-            TreeNode drive = tree.Nodes[0];
-            Assert.Equal("/", drive.Name);
-            TreeNodeMouseClickEventArgs click = new TreeNodeMouseClickEventArgs(drive, MouseButtons.Left, 1, 0, 0);
-            Ui.Call(form, "SmbSavTreeView_NodeMouseDoubleClick", tree, click);
-            Assert.Empty(drive.Nodes);
+            TreeNode node = tree.SelectedNode;
+            Assert.Equal("/\\" + start.Trim('/').Replace('/', '\\'), node.FullPath);
+            TreeNodeMouseClickEventArgs click = new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0);
             Ui.Call(form, "SmbSavTreeView_NodeMouseClick", tree, click);
             Ui.Call(form, "SmbSavTreeView_NodeMouseDoubleClick", tree, click);
-            Assert.Equal("/TMP\\", drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "tmp").Name);
-            Assert.True(drive.IsExpanded);
+            TreeNode sub = node.Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("sub", sub.Text);
+            Ui.Call(form, "SmbSavTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(sub, MouseButtons.Left, 1, 0, 0));
+            Assert.Equal(new[] { "a.dwg", "B.DWG" }, Ui.Get<ListBox>(form, "SmbSavFileLst").Items.Cast<object>().Select(o => o.ToString()));
         }
     }
 }

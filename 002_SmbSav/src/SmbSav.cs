@@ -113,12 +113,12 @@ namespace SmbSav
 			// For example, "C:\A\B\" fills "C:\", then "C:\A\", then selects "C:\A\B\".
 			while (true)
 			{
-				iFind = strSearchString.IndexOf("\\", itmp);
+				iFind = strSearchString.IndexOfAny(new[] { '\\', Path.DirectorySeparatorChar }, itmp);
 				if ((iFind == - 1))
 				{
 					strTemp = strSearchString + "\\";
-					// Node keys are upper-cased full paths ending in a backslash, as built in
-					// SavTreeSet and below.
+					// Node keys are full paths ending in a backslash, as built in SavTreeSet and
+					// below; Find ignores their case.
 					TreeNode[] treeNodeFind = SmbSavTreeView.Nodes.Find(strTemp.ToUpper(), true);
 					if (treeNodeFind == null || treeNodeFind.Count() < 1)
 					{
@@ -144,12 +144,17 @@ namespace SmbSav
 					{
 						strResult = strResult + "\\";
 					}
+					// This machine's one root, "/", stands before the first separator.
+					if (strResult == "")
+					{
+						strResult = Path.DirectorySeparatorChar.ToString();
+					}
 					// The exact attribute match lists only folders whose attributes are Directory,
 					// alone or with ReadOnly. Hidden, system or archive folders are left out.
 					var dirs = (new System.IO.DirectoryInfo(strResult).GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly)).Where((DirectoryInfo b) => b.Attributes == FileAttributes.Directory || b.Attributes == (FileAttributes.ReadOnly | FileAttributes.Directory));
 					if ((dirs != null))
 					{
-						TreeNode[] treeNodeFind2 = SmbSavTreeView.Nodes.Find(strTemp.ToUpper() + "\\", true);
+						TreeNode[] treeNodeFind2 = SmbSavTreeView.Nodes.Find(strTemp == "" ? strResult : strTemp.ToUpper() + "\\", true);
 						if ((treeNodeFind2 != null) && treeNodeFind2.Count() >= 1)
 						{
 							TreeNode tnode = treeNodeFind2.First();
@@ -158,7 +163,7 @@ namespace SmbSav
 								tnode.Expand();
 								foreach (DirectoryInfo kanaDir in dirs)
 								{
-									tnode.Nodes.Add(kanaDir.FullName.ToUpper() + "\\", kanaDir.Name).ImageIndex = 1;
+									tnode.Nodes.Add(kanaDir.FullName + "\\", kanaDir.Name).ImageIndex = 1;
 								}
 							}
 						}
@@ -259,7 +264,7 @@ namespace SmbSav
 				TreeNode ndParent = e.Node;
 				foreach (DirectoryInfo kanaDir in dirs)
 				{
-					ndParent.Nodes.Add(kanaDir.FullName.ToUpper() + "\\", kanaDir.Name).ImageIndex = 1;
+					ndParent.Nodes.Add(kanaDir.FullName + "\\", kanaDir.Name).ImageIndex = 1;
 				}
 				// This is reset before Expand so AfterExpand gives the node the open-folder icon.
 				TreeBgn = false;
@@ -286,8 +291,8 @@ namespace SmbSav
 				return;
 			}
 			// This assumes SelDir ends with a backslash. For example, "C:\A\" plus "x" gives
-			// "C:\A\x.DWG".
-			if (!File.Exists(SelDir + SmbSavName.Text + ".DWG"))
+			// "C:\A\x.DWG". As on Windows, an existing "x.dwg" counts too.
+			if (!Directory.EnumerateFiles(SelDir).Any(f => Path.GetFileName(f).CompareNoCase(SmbSavName.Text + ".DWG")))
 			{
 				string strPath = SelDir + SmbSavName.Text + ".DWG";
 				VBSubst.SaveSetting("BricsSekkeiya21\\ASKSMBSEL", "Settings", "RETPATH", strPath);
@@ -393,7 +398,7 @@ namespace SmbSav
 		{
 			SmbSavFileLst.Items.Clear();
 			// strDir must name an existing, readable folder, or EnumerateFiles throws.
-			foreach (string stFilName in Directory.EnumerateFiles(strDir, "*.dwg"))
+			foreach (string stFilName in Directory.EnumerateFiles(strDir).Where(f => Path.GetExtension(f).CompareNoCase(".dwg")))
 			{
 				SmbSavFileLst.Items.Add(new FileInfo(stFilName).Name);
 			}

@@ -30,7 +30,9 @@ namespace AlvaVel
             // Viewer
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // The Viewer scales with its form, as on Windows; Mono scales a Font-mode control by its
+            // own font alone, past the controls beside it.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Name = "Viewer";
             this.Size = new System.Drawing.Size(223, 215);
             this.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(Viewer_MouseDoubleClick);
