@@ -89,12 +89,26 @@ public class FenleRaMainTests
         }
     }
 
+    /// <summary>ASP_VEDT as Program opens it after ASP_MAIN: the first variable's value.</summary>
+    static object FirstValue()
+    {
+        using (ASP_VEDT v = new ASP_VEDT())
+        {
+            v.Show();
+            return Ui.Get<DataGridView>(v, "Vedt_NowFGrid")[1, 0].Value;
+        }
+    }
+
     [Fact]
     public void ReopensTheLastFolderAndEntryAndOpensIt()
     {
         string dir = Converted();
+        foreach (string f in new[] { "SMBE2.PDF", "SMBE2B.PDF" })
+            File.Copy(FenleRaVedtTests.Symbol(), Path.Combine(dir, f));
+        Set("AspMode", "2");
         Set("TreeLast", "3");
         Set("LastPDF", Path.Combine(dir, "SMBE2B.PDF"));
+        Set("SmbTbl1", "111");                                  // saved by OK on SMBE2B
         using (ASP_MAIN main = Start(dir))
         {
             Assert.Equal("Nod3", Tree(main).SelectedNode.Name);
@@ -111,7 +125,12 @@ public class FenleRaMainTests
             Assert.False(main.Visible);
         }
         Assert.Equal("3", Setting("TreeLast"));
-        Assert.Equal(dir + "/SMBE2.PDF", Setting("LastPDF"));
+        // Another entry opened gets its own values; SMBE2B, reopened, gets the saved ones.
+        Assert.Equal(Path.Combine(dir, "SMBE2B.PDF"), Setting("LastPDF"));
+        Assert.Equal("100", FirstValue());
+        using (ASP_MAIN main = Start(dir))
+            Ui.Get<ToolStripMenuItem>(main, "AspMnuFileOpen").PerformClick();
+        Assert.Equal("111", FirstValue());
     }
 
     static TreeNode Node(ASP_MAIN main, string text)
@@ -165,6 +184,14 @@ public class FenleRaMainTests
             Menu(main, "AspMnuPopAdd");
             TreeNode added = Tree(main).SelectedNode.Nodes.Cast<TreeNode>().Last();
             Type(main, added, "New F");
+            Menu(main, "AspMnuPopAdd");                         // Enter on the offered name keeps it
+            Tree(main).SelectedNode.LastNode.EndEdit(false);
+            Menu(main, "AspMnuPopAdd");                         // Escape removes it
+            TextBox box = Tree(main).Controls.OfType<TextBox>().First(b => b.Visible);
+            Message esc = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            box.PreProcessMessage(ref esc);
+            Ui.Call(box, "WndProc", esc);
+            Assert.Equal(4, Tree(main).SelectedNode.Nodes.Count);
             Select(main, Node(main, "Folder C"));
             Menu(main, "AspMnuPopEdt");
             Type(main, Node(main, "Folder C"), "Folder Z");
@@ -183,7 +210,7 @@ public class FenleRaMainTests
         using (ASP_MAIN main = Start(dir))
         {
             TreeNode root = Tree(main).Nodes[0];
-            Assert.Equal(new[] { "Folder A", "New F" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "Folder A", "New F", "新しいフォルダ" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Node(main, "Folder A").Expand();
             Node(main, "New F").Expand();
             Assert.Equal(new[] { "フォルダB", "Folder Z" }, Node(main, "Folder A").Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -194,7 +221,8 @@ public class FenleRaMainTests
 
             Select(main, Node(main, "Folder A"));
             Assert.Equal("Folder A を削除してよろしいですか", Ui.Answer(DialogResult.Yes, () => Menu(main, "AspMnuPopDel")));
-            Assert.Equal(new[] { "New F" }, Tree(main).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "New F", "新しいフォルダ" }, Tree(main).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Same(Tree(main).Nodes[0], Tree(main).SelectedNode);
         }
     }
 

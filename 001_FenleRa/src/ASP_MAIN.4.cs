@@ -24,6 +24,8 @@ namespace FenleRa
 		// The folder marked by フォルダ移動 or フォルダコピー, and whether it is copied.
 		private TreeNode CutNode;
 		private bool CopyFlg;
+		// Whether the last key was Escape (ProcessCmdKey).
+		private bool EscKey;
 
 		public ASP_MAIN()
 		{

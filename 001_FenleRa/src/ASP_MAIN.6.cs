@@ -28,7 +28,23 @@ namespace FenleRa
 
 		private void ASP_MAIN_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			// LastPDF also names the entry whose values ASP_VEDT's OK remembered: an entry opened
+			// from here leaves it to ASP_VEDT, so the entry does not get another one's values.
+			string LastKey = Program.AspalFlg ? "UsrLastPDF" : "LastPDF";
+			string LastPDF = VBSubst.GetSetting("BricsSekkeiya21\\Aspal2", "Settings", LastKey, "");
 			WriteGUISizeData();
+			if (OkCan)
+				VBSubst.SaveSetting("BricsSekkeiya21\\Aspal2", "Settings", LastKey, LastPDF);
+		}
+
+		/// <summary>
+		/// Mono ends a label edit by Escape as it ends an unchanged one by Enter, with no label:
+		/// the last key tells them apart.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			EscKey = keyData == Keys.Escape;
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		private void ASP_MAIN_Activated(object sender, EventArgs e)
@@ -281,6 +297,7 @@ namespace FenleRa
 			if (Parent == null) return;
 			Parent.Expand();
 			TreeNode Node = Parent.Nodes.Add("", "新しいフォルダ", 0, 1);
+			EscKey = false;
 			AspTreeView.LabelEdit = true;
 			Node.BeginEdit();
 		}
@@ -295,13 +312,13 @@ namespace FenleRa
 
 		/// <summary>
 		/// Stores the edited label: a node without a name is the new folder of 新規登録, any other
-		/// is renamed. A cancelled edit of a new folder removes it.
+		/// is renamed. A cancelled edit of a new folder removes it; an unchanged one keeps its name.
 		/// </summary>
 		private void AspTreeView_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
 			AspTreeView.LabelEdit = false;
 			bool NewNode = string.IsNullOrEmpty(e.Node.Name);
-			string FolderName = e.Label ?? (NewNode ? null : e.Node.Text);
+			string FolderName = e.Label ?? (NewNode && EscKey ? null : e.Node.Text);
 			if (string.IsNullOrEmpty(FolderName))
 			{
 				e.CancelEdit = true;
@@ -351,6 +368,8 @@ namespace FenleRa
 			DBFunc.CloseDB(ref AspDB);
 			if (Node.Parent != null)
 				TreeLast = Node.Parent.Name;
+			// The folder shown is the one highlighted.
+			AspTreeView.SelectedNode = Node.Parent;
 			Node.Remove();
 			AspTreeView_Select();
 		}

@@ -11,7 +11,7 @@ namespace FenleRa
 	public class Asp_FileFrm : Form
 	{
 		public string FilePattern { get; set; } = "*.*";
-		private readonly ListBox FileLst = new ListBox();
+		private readonly ListBox FileLst = new ListBox { Sorted = true };
 
 		public Asp_FileFrm()
 		{
