@@ -100,10 +100,18 @@ public class FenleRaVedtTests
         {
             ClickCell(Table(v), 1, 1);
             Assert.Equal(new[] { "120", "220", "3.2" }, Column(Vars(v), 1));
+            // A value typed into the grid, as a user types it; a click on the heading row
+            // chooses no row.
+            DataGridView g = Vars(v);
+            g.CurrentCell = g[1, 2];
+            Assert.True(g.BeginEdit(true));
+            g.EditingControl.Text = "4.5";
+            g.CurrentCell = g[1, 0];
+            ClickCell(Table(v), 1, -1);
             Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick();
             Assert.False(v.Visible);
         }
-        Assert.Equal(new[] { "3", "V1(幅)", "120", "V2(高さ)", "220", "V5(厚み)", "3.2" }, Ret("aspal.ret"));
+        Assert.Equal(new[] { "3", "V1(幅)", "120", "V2(高さ)", "220", "V5(厚み)", "4.5" }, Ret("aspal.ret"));
         Assert.Equal(new[] { pdf, "PARASMB" }, Ret("aspal.ret2"));
         Assert.True(Program.SelectVar);
         Assert.Equal("2", Setting("TBLLast"));
@@ -113,7 +121,7 @@ public class FenleRaVedtTests
         Set("SmbTbl1", "111");
         using (ASP_VEDT v = Open(pdf, 2))
         {
-            Assert.Equal(new[] { "111", "220", "3.2" }, Column(Vars(v), 1));
+            Assert.Equal(new[] { "111", "220", "4.5" }, Column(Vars(v), 1));
             Assert.True(Table(v)[1, 1].Selected);
         }
     }
@@ -165,6 +173,7 @@ public class FenleRaVedtTests
         string pdf = Symbol();
         using (ASP_VEDT v = Open(pdf, 2))
         {
+            ClickCell(Table(v), 1, 2);
             Vars(v).ClearSelection();
             Vars(v)[1, 2].Selected = true;
             Ui.Get<ToolStrip>(v, "Vedt_Toolbar").Items[0].PerformClick();
@@ -175,7 +184,8 @@ public class FenleRaVedtTests
         Set("AspDist", "12.5");
         using (ASP_VEDT v = Open(pdf, 4))
         {
-            Assert.Equal("12.5", Vars(v)[1, 2].Value);
+            // The length has no table column: the other values stay.
+            Assert.Equal(new[] { "130", "230", "12.5" }, Column(Vars(v), 1));
             Assert.Equal(2, Program.ExecMode);
         }
         Assert.Equal("2", Setting("AspMode"));
@@ -238,6 +248,9 @@ public class FenleRaVedtTests
             DataGridView t = Table(v);
             Assert.Equal(new[] { "呼び", "幅", "高さ", "厚み" }, t.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText));
             Assert.Equal(new[] { "1" }, Column(t, 0));
+            ClickCell(t, 2, -1, MouseButtons.Right);
+            Assert.True(Ui.Get<ContextMenuStrip>(v, "Vedt_FlexMenu").Visible);
+            Ui.Get<ContextMenuStrip>(v, "Vedt_FlexMenu").Close();
             t[1, 0].Value = "S1";
             t[3, 0].Value = "25";
             Ui.Get<Button>(v, "Vedt_OKBtn").PerformClick();

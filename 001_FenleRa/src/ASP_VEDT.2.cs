@@ -468,7 +468,7 @@ namespace FenleRa
                     int ColMax = Vedt_FlexGrid.ColumnCount;
                     Vedt_FlexGrid[CurGrid.ColumnIndex, CurGrid.RowIndex].Selected = true;
                 }
-                if (evt.Button == MouseButtons.Left)
+                if (evt.Button == MouseButtons.Left && CurRow >= 0)
                 {
                     if (CurEdit.Visible == true)
                         CurEdit.Visible = false;

@@ -587,6 +587,8 @@ namespace FenleRa
 
                             Vedt_FlexGrid.RowCount = 2;
                             Vedt_FlexGrid.ColumnCount = VCnt + 2;
+                            foreach (DataGridViewColumn NewColumn in Vedt_FlexGrid.Columns)
+                                NewColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
 
                             // ワークDB
                             for (n1 = 0; n1 <= VCnt; n1++)

@@ -47,7 +47,7 @@ namespace FenleRa
                 double ToDis = 0;
 
                 Rset.FindFirst("Val1 = '" + Vedt_FlexGrid[1, (int)Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "'");
-                while (!(Rset.NoMatch))
+                while (!(Rset.NoMatch) && RBuff[NowRow] > 0)
                 {
                     if (Convert.ToDouble(Convert.ToString(Rset.Fields[RBuff[NowRow]].Value).Trim()) <= Convert.ToDouble(Vedt_NowFGrid[1, NowRow].Value.ToString().Trim()))
                     {

@@ -223,6 +223,9 @@ namespace FenleRa
 				Vedt_NowFGrid.Columns[0].HeaderText = "変数名(別名)";
 				Vedt_NowFGrid.Columns[1].Width = (int)NowDis;
 				Vedt_NowFGrid.Columns[1].HeaderText = "現 在 の 値 ";
+				// Mono keeps a cell read-only while its column is, whatever the cell says: the
+				// value column is opened here for the cells Vedt_PDF_Read opens.
+				Vedt_NowFGrid.Columns[1].ReadOnly = false;
 			}
 
 			Vedt_PDF_Read();
