@@ -143,6 +143,9 @@ public class SmbSavTests
         using (Start()) Assert.EndsWith("BLOCK/PARTS\\", SmbSav.SmbSav.SelDir);
         Directory.Delete(Path.Combine(home, "BLOCK", "PARTS"));
         using (Start()) Assert.Equal(home + "\\", SmbSav.SmbSav.SelDir);
+        // No SmbSav.exe in BlockHome or above: the running program's folder.
+        Interaction.SaveSetting(App, "Settings", "BlockHome", Ui.TempDir());
+        using (Start()) Assert.Equal(Application.StartupPath + "\\", SmbSav.SmbSav.SelDir);
     }
 
     /// <summary>A .dwg whose preview list holds a header section, the image, then a WMF section.</summary>
@@ -216,6 +219,16 @@ public class SmbSavTests
             Assert.Equal("sub", sub.Text);
             Ui.Call(form, "SmbSavTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(sub, MouseButtons.Left, 1, 0, 0));
             Assert.Equal(new[] { "a.dwg", "B.DWG" }, Ui.Get<ListBox>(form, "SmbSavFileLst").Items.Cast<object>().Select(o => o.ToString()));
+        }
+        // A start folder under a hidden one has no node; a click still changes the folder.
+        Directory.CreateDirectory(Path.Combine(start, ".hid"));
+        Interaction.SaveSetting(App, "Settings", "SymBolDir", Path.Combine(start, ".hid"));
+        using (SmbSav.SmbSav form = Start())
+        {
+            TreeView tree = Ui.Get<TreeView>(form, "SmbSavTreeView");
+            TreeNode sub = tree.Nodes.Find(Path.Combine(start, "sub") + "\\", true).Single();
+            Ui.Call(form, "SmbSavTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(sub, MouseButtons.Left, 1, 0, 0));
+            Assert.Equal(2, Ui.Get<ListBox>(form, "SmbSavFileLst").Items.Count);
         }
     }
 }

@@ -122,10 +122,10 @@ namespace SmbSav
                         SK2KHome = di_.FullName;
                 }
             }
-            // Falls back to the executable path so that SK2KHome is never empty and always ends
-            // with a backslash.
+            // Falls back to the executable's folder so that SK2KHome is never empty and always
+            // ends with a backslash.
             if (string.IsNullOrEmpty(SK2KHome))
-                SK2KHome = Application.ExecutablePath;
+                SK2KHome = Application.StartupPath;
             if (!SK2KHome.EndsWith(@"\"))
                 SK2KHome += @"\";
         }
@@ -206,6 +206,7 @@ namespace SmbSav
                                     bmp.Write(0x36 + colorTableSize); 
                                     bmp.Write(buffer); 
 
+                                    outputStream.Position = 0;
                                     img = new System.Drawing.Bitmap(outputStream);
                                 }
                             }
@@ -213,9 +214,8 @@ namespace SmbSav
                         else if (sectionType == 6) //PNG
                         {
                             inputStream.Seek(imagePosition, SeekOrigin.Begin);
-                            using (MemoryStream outputStream = new MemoryStream())
+                            using (MemoryStream outputStream = new MemoryStream(reader.ReadBytes(imageSize)))
                             {
-                                inputStream.CopyTo(outputStream, imagePosition);
                                 img = System.Drawing.Image.FromStream(outputStream);
                             }
                         }

@@ -229,13 +229,12 @@ namespace SmbSav
 			}
 			if (NodClk)
 			{
-				// If the current folder's node is not found, the click changes nothing.
+				// The current folder's node, when the tree holds it, gets its closed icon back.
 				TreeNode[] treeNodeFind = SmbSavTreeView.Nodes.Find(SelDir.ToUpper(), true);
-				if (treeNodeFind == null || treeNodeFind.Count() < 1)
+				if (treeNodeFind != null && treeNodeFind.Count() >= 1)
 				{
-					return;
+					treeNodeFind.First().ImageIndex = 1;
 				}
-				treeNodeFind.First().ImageIndex = 1;
 				TreeIndx = e.Node.Index;
 				SelDir = e.Node.Name;
 				SetFileList(SelDir);
@@ -385,6 +384,9 @@ namespace SmbSav
 					g.DrawImage(objBmp, 0, 0);
 					g.DrawImage(objBmp, new Rectangle(0, 0, SmbSavLstPic.Width, SmbSavLstPic.Height), 0, 0, objBmp.Width, objBmp.Height, GraphicsUnit.Pixel, atr);
 					g.Dispose();
+					atr.Dispose();
+					objBmp.Dispose();
+					objImage.Dispose();
 
 					SmbSavLstPic.Image = objTemp;
 				}
