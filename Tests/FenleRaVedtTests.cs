@@ -28,19 +28,19 @@ public class FenleRaVedtTests
             "V5=PRO(\"厚み\",3.2)",
             "$GEO", "LINE" }, Sjis);
         if (withPmn)
-            File.WriteAllLines(Path.ChangeExtension(pdf, "PMN"), new[] {
-                "PMN", "3",
-                "1", "ｺﾒﾝﾄ", "6", "0", "呼び",
-                "2", "V1", "6", "0", "幅",
-                "3", "V2", "6", "0", "高さ",
-                "5",
-                "A1    110   210",
-                "A2    120   220",
-                "A3    130   230",
-                "A3    140   240",
-                "A4    150" }, Sjis);
+            Pmn(pdf, "3", "5", "A1    110   210", "A2    120   220", "A3    130   230", "A3    140   240", "A4    150");
         File.WriteAllBytes(Path.ChangeExtension(pdf, "SLD"), Ui.Slide(Ui.Vector(0, 0, 639, 479)));
         return pdf;
+    }
+
+    /// <summary>The symbol's .PMN: its declared count, the definitions of 呼び, V1 and V2, then the rest.</summary>
+    static void Pmn(string pdf, string count, params string[] rest)
+    {
+        File.WriteAllLines(Path.ChangeExtension(pdf, "PMN"), new[] {
+            "PMN", count,
+            "1", "ｺﾒﾝﾄ", "6", "0", "呼び",
+            "2", "V1", "6", "0", "幅",
+            "3", "V2", "6", "0", "高さ" }.Concat(rest), Sjis);
     }
 
     /// <summary>ASP_VEDT opened on the symbol as Program opens it, in the given mode.</summary>
@@ -70,6 +70,10 @@ public class FenleRaVedtTests
             Assert.Equal(new[] { "A1", "A2", "A3", "A4" }, Column(Table(v), 1));
             Assert.Equal(new[] { "210", "220", "230", "" }, Column(Table(v), 3));
         }
+        // A line shorter than the first column, a definition declared but missing: the whole table.
+        Pmn(pdf, "4", "", "3", "A1    110   210", "A2", "A3    130   230");
+        using (ASP_VEDT v = Open(pdf, 1))
+            Assert.Equal(new[] { "A1", "A2", "A3" }, Column(Table(v), 1));
     }
 
     /// <summary>A left click on a grid cell, as the grid's Click handler gets it.</summary>
@@ -148,6 +152,13 @@ public class FenleRaVedtTests
             Ui.Call(v, "Vedt_NowFGrid_KeyDown", Vars(v), new KeyEventArgs(Keys.Return));
             Assert.True(list.Visible);
         }
+        // Text values are listed as well.
+        Pmn(pdf, "3", "2", "A1    SS    210", "A1    SUS   220");
+        using (ASP_VEDT v = Open(pdf, 2))
+        {
+            ClickCell(Vars(v), 1, 0);
+            Assert.Equal(new[] { "100", "SS", "SUS" }, Ui.Get<ComboBox>(v, "CurCmb").Items.Cast<object>().Select(Convert.ToString));
+        }
     }
 
     [Fact]
@@ -215,6 +226,9 @@ public class FenleRaVedtTests
             HeaderMenu(v, 0, 0, "VedtHdrPopCpy");
             Ui.Answer(DialogResult.Yes, () => HeaderMenu(v, 0, 4, "VedtHdrPopDel"));
             Assert.Equal(new[] { "A2", "A2", "A1", "A3", "A4" }, Column(t, 1));
+            // Deleting the last row selects the new last one.
+            Ui.Answer(DialogResult.Yes, () => HeaderMenu(v, 0, 4, "VedtHdrPopDel"));
+            Assert.True(t.Rows[3].Selected);
 
             HeaderMenu(v, 3, -1, "VedtHdrPopIns");
             ComboBox vars = Ui.Get<ComboBox>(v, "Vedt_Combo");

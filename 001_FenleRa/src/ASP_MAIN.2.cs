@@ -105,8 +105,7 @@ namespace FenleRa
         #region 【第２接続】
 
         /// <summary>
-        /// Same filling for the second database under "Nd2" keys with "\N2" placeholders. Unlike
-        /// the main version, a missing node does not stop it here.
+        /// Same filling for the second database under "Nd2" keys with "\N2" placeholders.
         /// </summary>
         private void GetSubTre2nd(short OyaID)
         {
@@ -133,6 +132,8 @@ namespace FenleRa
                     }
                 }
             }
+            if (itn is null)
+                return;
 
             // これは選んだ親ノードのサブであれば、同プロジェクト下の１世代目をテーブルで検出
             var dbs = DBFunc.GetDB(Program._2ndDBNam);

@@ -67,7 +67,7 @@ namespace FenleRa
                 Vedt_FlexGrid.FirstDisplayedScrollingColumnIndex = Vedt_FlexGrid.ColumnCount - 1;
                 int CurCnt = Vedt_FlexGrid.Rows.Count;
                 for (int i = 0; i < CurCnt; i++)
-                    Vedt_FlexGrid[CurCol, i].ReadOnly = (EdtFlg == false);
+                    Vedt_FlexGrid[Vedt_FlexGrid.ColumnCount - 1, i].ReadOnly = (EdtFlg == false);
                 CurCombo_Show();
             }
         }

@@ -93,6 +93,11 @@ namespace FenleRa
 			catch ( Exception excep )
 			{
 			}
+			finally
+			{
+				DBFunc.CloseRecordset(ref R1_);
+				DBFunc.CloseDB(ref D_);
+			}
 
 			if ((Vedt_Combo.Items.Count > 0))
 			{

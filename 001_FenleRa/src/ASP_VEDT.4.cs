@@ -443,7 +443,7 @@ namespace FenleRa
 
                         // 1列目
                         // 列目項目取得
-                        string s1 = buf.Substring(0, c2[0]).Trim();
+                        string s1 = ExtendFunc.Left(buf, c2[0]).Trim();
 
                         // 行検索 :
                         // 一致した場合はその行に入れる : CSVの行が分割されている
@@ -498,7 +498,8 @@ namespace FenleRa
                         int m1 = 0;
                         int k1 = 0; // byte pos
                         OleRs.AddNew(); // pmn流し込み用
-                        while (m1 < c1)
+                        // Only the definitions actually read have a width and a PmnTable column.
+                        while (m1 < c2.Count)
                         {
                             string s2 = ""; // 列目項目取得
                             // Fields are fixed-width slices. The width comes from c2[m1] and the
@@ -555,7 +556,7 @@ namespace FenleRa
                     else
                     {
                         Vedt_FlexGrid.RowCount = 2;
-                        Vedt_FlexGrid[1, 0].Value = "1";
+                        Vedt_FlexGrid[0, 0].Value = "1";
                         TblMax = 1;
                     }
                 }

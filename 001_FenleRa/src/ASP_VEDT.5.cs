@@ -212,9 +212,7 @@ namespace FenleRa
                                 {
                                     // Duplicates are skipped when they match either
                                     // case-insensitively or numerically. For example, "1.0" and
-                                    // "1" count as one entry. A value that is not numeric throws a
-                                    // FormatException, and the catch then ends the method without
-                                    // showing the combo.
+                                    // "1" count as one entry. Text values are compared as text only.
                                     if (ExtendFunc.CompareNoCase(CurCmb.Items[i].ToString(), StrWk))
                                     {
                                         AFlg = true;
@@ -222,7 +220,7 @@ namespace FenleRa
                                     }
                                     else
                                     {
-                                        if (Convert.ToDouble(StrWk).CompareTo(Convert.ToDouble(CurCmb.Items[i].ToString())) == 0)
+                                        if (double.TryParse(StrWk, out double NewNum) && double.TryParse(CurCmb.Items[i].ToString(), out double ItemNum) && NewNum.CompareTo(ItemNum) == 0)
                                         {
                                             AFlg = true;
                                             break;
@@ -240,9 +238,7 @@ namespace FenleRa
                             Max = CurCmb.Items.Count;
                             for (Int32 i = 0; i < Max; i++)
                             {
-                                // The current cell value is matched in the same two ways. A cell
-                                // that is not numeric and matches no item text also throws, and no
-                                // combo is shown.
+                                // The current cell value is matched in the same two ways.
                                 if (ExtendFunc.CompareNoCase(wcmbNa, CurCmb.Items[i].ToString()))
                                 {
                                     FInd = i;
@@ -250,7 +246,7 @@ namespace FenleRa
                                 }
                                 else
                                 {
-                                    if (Convert.ToDouble(wcmbNa).CompareTo(Convert.ToDouble(CurCmb.Items[i].ToString())) == 0)
+                                    if (double.TryParse(wcmbNa, out double CurNum) && double.TryParse(CurCmb.Items[i].ToString(), out double ItemNum) && CurNum.CompareTo(ItemNum) == 0)
                                     {
                                         FInd = i;
                                         break;

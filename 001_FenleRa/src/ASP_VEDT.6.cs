@@ -126,6 +126,7 @@ namespace FenleRa
 				{
 					this.ReaderClose(ref streamReader);
 					this.WriterClose(ref streamWriter);
+					MessageBox.Show("テーブルファイルが保存できません", "ASPAL2");
 				}
 				finally
 				{

@@ -335,7 +335,8 @@ namespace FenleRa
 					}
 					if (Program.ExecMode == 2)
 					{
-						Vedt_FlexGrid.Columns[Vedt_FlexGrid.Columns.Count - 1].Selected = true;
+						// The grid selects whole rows here (FullRowSelect), so the row is selected.
+						Vedt_FlexGrid.Rows[(int)Program.LastTbl].Selected = true;
 					}
 				}
 			}
@@ -850,9 +851,12 @@ namespace FenleRa
 				{
 					Vedt_FlexGrid[0, y].Value = Convert.ToSingle(y + 1);
 				}
-				// Selects the row that moved into index x; if the last row was removed, x equals
-				// the new count.
-				Vedt_FlexGrid.Rows[x].Selected = true;
+				// Selects the row that moved into index x; if the last row was removed, the new
+				// last row.
+				if (n > 0)
+				{
+					Vedt_FlexGrid.Rows[Math.Min(x, n - 1)].Selected = true;
+				}
 				TblMax = n;
 			}
 			else if (Vedt_FlexGrid.SelectionMode == DataGridViewSelectionMode.FullColumnSelect)
