@@ -11,7 +11,7 @@ if [ -n "$missing" ]; then
 fi
 locale -a | grep -qi '^ja_JP.sjis$' || localedef -i ja_JP -f SHIFT_JIS ja_JP.SJIS || locale -a | grep -qi '^ja_JP.sjis$'
 
-projects="003_AlvaVel/SlideView/SlideView.csproj 002_SmbSav/SmbSav.csproj 001_FenleRa/FenleRa.csproj"
+projects="AlvaVel/SlideView/SlideView.csproj SmbSav/SmbSav.csproj FenleRa/FenleRa.csproj"
 [ "${1:-}" = test ] && projects="$projects Tests/Tests.csproj"
 for p in $projects; do dotnet build -nologo -v q "$p"; done
 # The Windows API stand-ins go beside every program that calls them.
