@@ -26,77 +26,62 @@ namespace FenleRa
 			{
 				return;
 			}
-			DataGridViewColumn C_ = Vedt_FlexGrid.SelectedColumns[0];
-			ClickCol = Convert.ToInt16(C_.Index);
+			DataGridViewColumn SelCol = Vedt_FlexGrid.SelectedColumns[0];
+			ClickCol = Convert.ToInt16(SelCol.Index);
 			ClickRow = -1;
 
+			System.Drawing.Rectangle ColRect = Vedt_FlexGrid.GetColumnDisplayRectangle(ClickCol, false);
 
-
-			System.Drawing.Rectangle R_ = Vedt_FlexGrid.GetColumnDisplayRectangle(ClickCol, false);
-
-
-			Vedt_Combo.Top = Vedt_FlexGrid.Top + R_.Top;
-			Vedt_Combo.Left = Vedt_FlexGrid.Left + R_.Left;
-			Vedt_Combo.Width = R_.Width;
-			Vedt_Combo.Height = R_.Height;
-
-
-
+			Vedt_Combo.Top = Vedt_FlexGrid.Top + ColRect.Top;
+			Vedt_Combo.Left = Vedt_FlexGrid.Left + ColRect.Left;
+			Vedt_Combo.Width = ColRect.Width;
+			Vedt_Combo.Height = ColRect.Height;
 
 			Vedt_Combo.Items.Clear();
 
-
-
-
-
-			DAO.Database D_ = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
-			if ((D_ == null))
+			DAO.Database NowDB = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
+			if ((NowDB == null))
 			{
 				return;
 			}
-			DAO.Recordset R1_ = DBFunc.GetRecordset(ref D_, "SELECT * FROM NowTable");
-			if ((R1_ == null))
+			DAO.Recordset NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM NowTable");
+			if ((NowRst == null))
 			{
-				DBFunc.CloseDB(ref D_);
+				DBFunc.CloseDB(ref NowDB);
 				return;
 			}
-
 
 			try
 			{
 				// FindFirst/FindNext walks every record matching the criteria; the loop ends when
 				// NoMatch is set.
-				R1_.FindFirst("Valdis = 0");
+				NowRst.FindFirst("Valdis = 0");
 
-				while (!(R1_.NoMatch))
+				while (!(NowRst.NoMatch))
 				{
-
-
-
 
 					// Valnum 0 marks a comment entry, labelled so CurCombo_Sel can tell it from a
 					// numbered variable.
-					if (R1_.Fields["Valnum"].Value == 0)
+					if (NowRst.Fields["Valnum"].Value == 0)
 					{
-						Vedt_Combo.Items.Add(R1_.Fields["ValName"].Value + " (ｺﾒﾝﾄ)");
+						Vedt_Combo.Items.Add(NowRst.Fields["ValName"].Value + " (ｺﾒﾝﾄ)");
 					}
 					else
 					{
-						Vedt_Combo.Items.Add(R1_.Fields["ValName"].Value + " (V" + System.Convert.ToString(R1_.Fields["ValNo"].Value) + ")");
+						Vedt_Combo.Items.Add(NowRst.Fields["ValName"].Value + " (V" + System.Convert.ToString(NowRst.Fields["ValNo"].Value) + ")");
 					}
 
-
-					R1_.FindNext("Valdis = 0");
+					NowRst.FindNext("Valdis = 0");
 				}
 
 			}
-			catch ( Exception excep )
+			catch
 			{
 			}
 			finally
 			{
-				DBFunc.CloseRecordset(ref R1_);
-				DBFunc.CloseDB(ref D_);
+				DBFunc.CloseRecordset(ref NowRst);
+				DBFunc.CloseDB(ref NowDB);
 			}
 
 			if ((Vedt_Combo.Items.Count > 0))
@@ -143,40 +128,40 @@ namespace FenleRa
 
 		private void CurCombo_Sel()
 		{
-			string SWK_ = Vedt_Combo.Text;
-			string NoStr_ = "";
+			string CmbText = Vedt_Combo.Text;
+			string ValNoStr = "";
 			// Combo text has the form "name (Vn)" or "name (ｺﾒﾝﾄ)"; the number between " (V" and
 			// ")" picks the NowTable record, and a comment entry maps to ValNo 0.
-			int Pos_ = (SWK_.IndexOf(" (V", 0));
-			if ((Pos_ == -1))
+			int Pos = (CmbText.IndexOf(" (V", 0));
+			if ((Pos == -1))
 			{
-				Pos_ = (SWK_.IndexOf(" (ｺﾒﾝﾄ)", 0));
-				NoStr_ = "0";
+				Pos = (CmbText.IndexOf(" (ｺﾒﾝﾄ)", 0));
+				ValNoStr = "0";
 			}
 			else
 			{
-				int Pos1_ = (SWK_.IndexOf(")", (Pos_ + 3)));
-				// Example: "Depth (V12)" gives Pos_ at the space, Pos1_ at the closing bracket, so
+				int PosEnd = (CmbText.IndexOf(")", (Pos + 3)));
+				// Example: "Depth (V12)" gives Pos at the space, PosEnd at the closing bracket, so
 				// Mid returns "12".
-				NoStr_ =  ExtendFunc.Mid(SWK_, (Pos_ + 3), (Pos1_ - Pos_ - 3));
+				ValNoStr =  ExtendFunc.Mid(CmbText, (Pos + 3), (PosEnd - Pos - 3));
 			}
 
-			Vedt_FlexGrid.Columns[ClickCol].HeaderText = ExtendFunc.Left(SWK_, Pos_);
+			Vedt_FlexGrid.Columns[ClickCol].HeaderText = ExtendFunc.Left(CmbText, Pos);
 
 			Vedt_Combo.Visible = false;
-			Database D_ = null;
-			DAO.Recordset R1_ = null;
+			Database NowDB = null;
+			DAO.Recordset NowRst = null;
 
-			D_ = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
-			if ((D_ == null))
+			NowDB = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
+			if ((NowDB == null))
 			{
 				return;
 			}
 
-			R1_ = DBFunc.GetRecordset(ref D_, "SELECT * FROM NowTable");
-			if ((R1_ == null))
+			NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM NowTable");
+			if ((NowRst == null))
 			{
-				DBFunc.CloseDB(ref D_);
+				DBFunc.CloseDB(ref NowDB);
 				return;
 			}
 
@@ -187,29 +172,29 @@ namespace FenleRa
 					// Walking from the last column down to ClickCol shifts each displayed variable
 					// one slot right without overwriting a Valdis value not yet moved; an upward
 					// loop would cascade one record repeatedly.
-					R1_.FindFirst("Valdis = " + Convert.ToString(ColCnt));
-					if (!(R1_.NoMatch))
+					NowRst.FindFirst("Valdis = " + Convert.ToString(ColCnt));
+					if (!(NowRst.NoMatch))
 					{
-						R1_.Edit();
-						R1_.Fields["Valdis"].Value = ColCnt + 1;
-						R1_.Update();
+						NowRst.Edit();
+						NowRst.Fields["Valdis"].Value = ColCnt + 1;
+						NowRst.Update();
 					}
 				}
 
-				R1_.FindFirst("ValNo = " + Convert.ToString(Convert.ToInt32(NoStr_)));
-				if (!(R1_.NoMatch))
+				NowRst.FindFirst("ValNo = " + Convert.ToString(Convert.ToInt32(ValNoStr)));
+				if (!(NowRst.NoMatch))
 				{
-					R1_.Edit();
-					R1_.Fields["Valdis"].Value = ClickCol;
-					R1_.Fields["ValName"].Value = ExtendFunc.Left(SWK_, Pos_);
-					R1_.Update();
+					NowRst.Edit();
+					NowRst.Fields["Valdis"].Value = ClickCol;
+					NowRst.Fields["ValName"].Value = ExtendFunc.Left(CmbText, Pos);
+					NowRst.Update();
 				}
 
 				// Reads the record current after the FindFirst above; Valnum 0 marks a comment
 				// entry, which has no row in Vedt_NowFGrid, and Valnum n maps to row n-1.
-				if (R1_.Fields["Valnum"].Value != 0)
+				if (NowRst.Fields["Valnum"].Value != 0)
 				{
-					Vedt_NowFGrid[1, R1_.Fields["Valnum"].Value - 1].Value = R1_.Fields["ValName"].Value;
+					Vedt_NowFGrid[1, NowRst.Fields["Valnum"].Value - 1].Value = NowRst.Fields["ValName"].Value;
 				}
 			}
 			catch
@@ -217,8 +202,8 @@ namespace FenleRa
 			}
 			finally
 			{
-				DBFunc.CloseRecordset(ref R1_);
-				DBFunc.CloseDB(ref D_);
+				DBFunc.CloseRecordset(ref NowRst);
+				DBFunc.CloseDB(ref NowDB);
 			}
 		}
 
@@ -239,10 +224,6 @@ namespace FenleRa
 		private void CurCombo_EdtShow()
 		{
 		}
-
-
-
-
 
 		private void CurCmb_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
 		{
@@ -316,17 +297,16 @@ namespace FenleRa
 					return;
 				}
 
-
 				// aspal.ret holds the variable count followed by two lines per variable, in code
 				// page 932 for the calling program.
-				using (StreamWriter fp_ = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret"), false, System.Text.Encoding.GetEncoding(932)))
+				using (StreamWriter writer = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret"), false, System.Text.Encoding.GetEncoding(932)))
 				{
-					fp_.WriteLine(VCnt);
+					writer.WriteLine(VCnt);
 					for (II = 0; II <= (VCnt - 1); II++)
 					{
-						fp_.WriteLine(Vedt_NowFGrid[0, II].Value.ToString());
+						writer.WriteLine(Vedt_NowFGrid[0, II].Value.ToString());
 						string valvalue = Vedt_NowFGrid[1, II].Value.ToString();
-						fp_.WriteLine(valvalue);
+						writer.WriteLine(valvalue);
 
 						if (Program.AspalFlg)
 						{
@@ -340,27 +320,23 @@ namespace FenleRa
 						}
 					}
 
-					fp_.Close();
+					writer.Close();
 				}
 
-
-
-
-				using (StreamWriter fp_ = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret2"), false, System.Text.Encoding.GetEncoding(932)))
+				using (StreamWriter writer = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret2"), false, System.Text.Encoding.GetEncoding(932)))
 				{
-					fp_.WriteLine(Program.SelPDFName);
+					writer.WriteLine(Program.SelPDFName);
 
 					if (Program.AspalFlg)
 					{
-						fp_.WriteLine("ASPAL");
+						writer.WriteLine("ASPAL");
 					}
 					else
 					{
-						fp_.WriteLine("PARASMB");
+						writer.WriteLine("PARASMB");
 					}
 
-
-					fp_.Close();
+					writer.Close();
 				}
 			}
 
@@ -394,10 +370,10 @@ namespace FenleRa
 		private void VEdt_CanBtn_Click(System.Object sender, System.EventArgs e)
 		{
 			// "NO SELECT" in aspal.ret2 tells the caller that nothing was chosen.
-			using (StreamWriter fp_ = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret2"), false, System.Text.Encoding.GetEncoding(932)))
+			using (StreamWriter writer = new System.IO.StreamWriter(FunctionClass.PathCombine(Program.TmpPath, "aspal.ret2"), false, System.Text.Encoding.GetEncoding(932)))
 			{
-				fp_.WriteLine("NO SELECT");
-				fp_.Close();
+				writer.WriteLine("NO SELECT");
+				writer.Close();
 			}
 
 			Program.SelectVar = false;
