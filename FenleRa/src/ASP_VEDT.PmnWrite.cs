@@ -16,15 +16,15 @@ namespace FenleRa
 		/// </summary>
 		private void Vedt_PMNUpd()
 		{
-			DAO.Database Database = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
-			if (Database == null)
+			DAO.Database NowDB = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
+			if (NowDB == null)
 			{
 				return;
 			}
-			DAO.Recordset Recordset = DBFunc.GetRecordset(ref Database, "SELECT * FROM NowTable");
-			if (Recordset == null)
+			DAO.Recordset NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM NowTable");
+			if (NowRst == null)
 			{
-				DBFunc.CloseDB(ref Database);
+				DBFunc.CloseDB(ref NowDB);
 			}
 			else
 			{
@@ -32,48 +32,48 @@ namespace FenleRa
 				StreamWriter streamWriter = null;
 				try
 				{
-					string str = System.IO.Path.ChangeExtension(Program.SelPDFName, "PMN");
-					string str2 = System.IO.Path.ChangeExtension(Program.SelPDFName, "TMP");
-					bool flag = false;
-					// A missing or unreadable .PMN is not an error; flag then skips every read
+					string PmnFile = System.IO.Path.ChangeExtension(Program.SelPDFName, "PMN");
+					string TmpFile = System.IO.Path.ChangeExtension(Program.SelPDFName, "TMP");
+					bool NoPmn = false;
+					// A missing or unreadable .PMN is not an error; NoPmn then skips every read
 					// from it.
-					if (!this.ReaderOpen(ref streamReader, str))
+					if (!ReaderOpen(ref streamReader, PmnFile))
 					{
-						flag = true;
+						NoPmn = true;
 					}
-					if (!this.WriterOpen(ref streamWriter, str2))
+					if (!WriterOpen(ref streamWriter, TmpFile))
 					{
 						MessageBox.Show("作業ファイルが作成できません", "ASPAL2");
-						this.ReaderClose(ref streamReader);
-						DBFunc.CloseRecordset(ref Recordset);
-						DBFunc.CloseDB(ref Database);
+						ReaderClose(ref streamReader);
+						DBFunc.CloseRecordset(ref NowRst);
+						DBFunc.CloseDB(ref NowDB);
 					}
 					else
 					{
-						string text = "";
-						if (!flag)
+						string buf = "";
+						if (!NoPmn)
 						{
-							text = streamReader.ReadLine();
+							buf = streamReader.ReadLine();
 						}
 						// The old file's first two lines are read but not copied; an empty line
 						// takes the first one's place.
-						text = "";
+						buf = "";
 						streamWriter.WriteLine("");
-						if (!flag)
+						if (!NoPmn)
 						{
-							text = streamReader.ReadLine();
+							buf = streamReader.ReadLine();
 						}
-						int columnCount = this.Vedt_FlexGrid.ColumnCount;
+						int columnCount = Vedt_FlexGrid.ColumnCount;
 						// Column 0 is skipped, so the count is one less than the grid's columns.
 						streamWriter.WriteLine(Convert.ToString(columnCount - 1));
 						for (int i = 1; i < columnCount; i++)
 						{
 							streamWriter.WriteLine(i.ToString());
-							Recordset.FindFirst("Valdis = " + i.ToString());
+							NowRst.FindFirst("Valdis = " + i.ToString());
 							// A column with no NowTable row gets only its index line.
-							if (!Recordset.NoMatch)
+							if (!NowRst.NoMatch)
 							{
-								if (Recordset.Fields["Valnum"].Value == 0)
+								if (NowRst.Fields["Valnum"].Value == 0)
 								{
 									streamWriter.WriteLine("ｺﾒﾝﾄ");
 								}
@@ -81,57 +81,56 @@ namespace FenleRa
 								{
 									// Adding 10000 gives five digits for ValNo 0 to 9999, e.g. 25
 									// becomes "10025".
-									text = Convert.ToString(Recordset.Fields["ValNo"].Value + 10000);
-									streamWriter.WriteLine("V" + ExtendFunc.Mid(text, 1));
+									buf = Convert.ToString(NowRst.Fields["ValNo"].Value + 10000);
+									streamWriter.WriteLine("V" + ExtendFunc.Mid(buf, 1));
 								}
-								streamWriter.WriteLine(Convert.ToString(Recordset.Fields["ValLen"].Value));
-								streamWriter.WriteLine(Convert.ToString(Recordset.Fields["ValSmall"].Value));
-								streamWriter.WriteLine(Convert.ToString(Recordset.Fields["ValName"].Value));
+								streamWriter.WriteLine(Convert.ToString(NowRst.Fields["ValLen"].Value));
+								streamWriter.WriteLine(Convert.ToString(NowRst.Fields["ValSmall"].Value));
+								streamWriter.WriteLine(Convert.ToString(NowRst.Fields["ValName"].Value));
 							}
 						}
-						int rowCount = this.Vedt_FlexGrid.RowCount;
+						int rowCount = Vedt_FlexGrid.RowCount;
 						streamWriter.WriteLine(rowCount.ToString());
-						int columnCount2 = this.Vedt_FlexGrid.ColumnCount;
 						for (int j = 0; j < rowCount; j++)
 						{
-							text = "";
-							for (int k = 1; k < columnCount2; k++)
+							buf = "";
+							for (int k = 1; k < columnCount; k++)
 							{
-								string text2 = Convert.ToString(this.Vedt_FlexGrid[k, j].Value);
-								Recordset.FindFirst("Valdis = " + k.ToString());
-								if (!Recordset.NoMatch)
+								string CellText = Convert.ToString(Vedt_FlexGrid[k, j].Value);
+								NowRst.FindFirst("Valdis = " + k.ToString());
+								if (!NowRst.NoMatch)
 								{
 									// Right-aligns the cell in ValLen characters, e.g. width 6
 									// turns "42" into "    42"; longer values are kept whole.
-									text += string.Format("{0, " + Recordset.Fields["ValLen"].Value + "}", text2);
+									buf += string.Format("{0, " + NowRst.Fields["ValLen"].Value + "}", CellText);
 								}
 							}
-							streamWriter.WriteLine(text);
+							streamWriter.WriteLine(buf);
 						}
 						// The reader holds the .PMN open, so it is closed before the delete.
-						if (!flag)
+						if (!NoPmn)
 						{
-							this.ReaderClose(ref streamReader);
+							ReaderClose(ref streamReader);
 						}
-						this.WriterClose(ref streamWriter);
+						WriterClose(ref streamWriter);
 						// File.Move throws if the target exists, hence the delete first.
-						if (System.IO.File.Exists(str))
+						if (System.IO.File.Exists(PmnFile))
 						{
-							System.IO.File.Delete(str);
+							System.IO.File.Delete(PmnFile);
 						}
-						System.IO.File.Move(str2, str);
+						System.IO.File.Move(TmpFile, PmnFile);
 					}
 				}
 				catch
 				{
-					this.ReaderClose(ref streamReader);
-					this.WriterClose(ref streamWriter);
+					ReaderClose(ref streamReader);
+					WriterClose(ref streamWriter);
 					MessageBox.Show("テーブルファイルが保存できません", "ASPAL2");
 				}
 				finally
 				{
-					DBFunc.CloseRecordset(ref Recordset);
-					DBFunc.CloseDB(ref Database);
+					DBFunc.CloseRecordset(ref NowRst);
+					DBFunc.CloseDB(ref NowDB);
 				}
 			}
 		}
@@ -142,7 +141,6 @@ namespace FenleRa
 		private bool ReaderOpen(ref StreamReader reader, string FileName)
 		{
 			bool flag = false;
-			bool result;
 			try
 			{
 				reader = new StreamReader(FileName, Encoding.Default);
@@ -165,11 +163,9 @@ namespace FenleRa
 				{
 					reader = null;
 				}
-				result = flag;
-				return result;
+				return flag;
 			}
-			result = flag;
-			return result;
+			return flag;
 		}
 
 		private void ReaderClose(ref StreamReader reader)
@@ -195,7 +191,6 @@ namespace FenleRa
 		private bool WriterOpen(ref StreamWriter writer, string FileName)
 		{
 			bool flag = false;
-			bool result;
 			try
 			{
 				writer = new StreamWriter(FileName, false, Encoding.GetEncoding("shift_jis"));
@@ -218,11 +213,9 @@ namespace FenleRa
 				{
 					writer = null;
 				}
-				result = flag;
-				return result;
+				return flag;
 			}
-			result = flag;
-			return result;
+			return flag;
 		}
 
 		private void WriterClose(ref StreamWriter writer)
@@ -247,9 +240,9 @@ namespace FenleRa
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && this.components != null)
+			if (disposing && components != null)
 			{
-				this.components.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}
