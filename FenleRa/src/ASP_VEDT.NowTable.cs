@@ -46,7 +46,7 @@ namespace FenleRa
 
                 double ToDis = 0;
 
-                Rset.FindFirst("Val1 = '" + Vedt_FlexGrid[1, (int)Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "'");
+                Rset.FindFirst("Val1 = '" + Vedt_FlexGrid[1, Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "'");
                 while (!(Rset.NoMatch) && RBuff[NowRow] > 0)
                 {
                     if (Convert.ToDouble(Convert.ToString(Rset.Fields[RBuff[NowRow]].Value).Trim()) <= Convert.ToDouble(Vedt_NowFGrid[1, NowRow].Value.ToString().Trim()))
@@ -63,7 +63,7 @@ namespace FenleRa
                             }
                         }
                     }
-                    Rset.FindNext("Val1 = '" + Vedt_FlexGrid[1, (int)Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "'");
+                    Rset.FindNext("Val1 = '" + Vedt_FlexGrid[1, Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "'");
                 }
             }
             catch

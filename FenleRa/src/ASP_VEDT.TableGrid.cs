@@ -521,7 +521,7 @@ namespace FenleRa
                                                     // Valnum is 1-based, so Valnum 3 fills row 2 of the
                                                     // variable grid with this table's value for the
                                                     // column.
-                                                    Vedt_NowFGrid[1, Rs.Fields["Valnum"].Value - 1].Value = Vedt_FlexGrid[i, (int)Program.LastTbl].Value;
+                                                    Vedt_NowFGrid[1, Rs.Fields["Valnum"].Value - 1].Value = Vedt_FlexGrid[i, Program.LastTbl].Value;
                                                     break;
                                                 }
                                                 Rs.MoveNext();

@@ -26,7 +26,7 @@ namespace FenleRa
 
             // Acts only on a column-header edit: row -1 is the header row, and column 0 is skipped
             // because it is the fixed column rather than a value column.
-            if (Convert.ToInt32(SetRow) == -1 && Convert.ToInt32(SetCol) > 0)
+            if (SetRow == -1 && SetCol > 0)
             {
                 /*Now DB OPEN */
                 mdb = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, @"ASPALNOW.mdb"), 0);
@@ -54,7 +54,7 @@ namespace FenleRa
                         if (Convert.ToInt16(wrs.Fields["Valnum"].Value) > 0)
                         {
                             wrs.Edit();
-                            StrWk = Vedt_FlexGrid.Columns[Convert.ToInt32(SetCol)].HeaderText.ToString().Trim();
+                            StrWk = Vedt_FlexGrid.Columns[SetCol].HeaderText.ToString().Trim();
                             // Valnum counts from 1, so subtracting 1 gives the grid row. For
                             // example, Valnum 3 maps to row index 2.
                             Vedt_NowFGrid[1, Convert.ToInt32(wrs.Fields["Valnum"].Value) - 1].Value = StrWk;
@@ -103,7 +103,7 @@ namespace FenleRa
             MouseEventArgs me = (MouseEventArgs)e;
             DataGridView.HitTestInfo hti = ((DataGridView)sender).HitTest(me.X, me.Y);
 
-            if (Convert.ToInt16(Program.ExecMode) == 2)      /*変更な編集モード*/
+            if (Program.ExecMode == 2)      /*変更な編集モード*/
             {
                 // While a text editor is active, the click only moves the current position and no
                 // combo is opened.
@@ -141,7 +141,7 @@ namespace FenleRa
                 }
 
                 // Column 0 holds the names and is never edited through the combo.
-                if (Convert.ToInt32(NowCol) == 0)
+                if (NowCol == 0)
                 {
                     return;
                 }
@@ -171,7 +171,7 @@ namespace FenleRa
                     rs.FindFirst("ValNum = " + Convert.ToString(NowRow + 1));/*1から始まるので，+1*/
                     if (!rs.NoMatch)
                     {
-                        ii = Convert.ToInt16(Convert.ToInt16(rs.Fields["Valdis"].Value));
+                        ii = Convert.ToInt16(rs.Fields["Valdis"].Value);
                     }
 
                     // The first recordset is closed here because rs is reused for the PmnTable
@@ -180,10 +180,10 @@ namespace FenleRa
 
                     // A Valdis of 0 means the row has no column in PmnTable, so no candidate list
                     // is built.
-                    if (Convert.ToInt32(ii) != 0)
+                    if (ii != 0)
                     {
                         /*レコードセット設定*/
-                        SelStr = "SELECT * FROM PmnTable " + " WHERE Val1='" + Vedt_FlexGrid[1, Convert.ToInt32(Program.LastTbl)].Value.ToString().Trim().Replace("'", "''") + "';";
+                        SelStr = "SELECT * FROM PmnTable " + " WHERE Val1='" + Vedt_FlexGrid[1, Program.LastTbl].Value.ToString().Trim().Replace("'", "''") + "';";
                         rs = DBFunc.GetRecordset(ref mdb, SelStr);
                         if (rs == null)
                         {
@@ -200,12 +200,12 @@ namespace FenleRa
                             rs.MoveFirst();
                             // Valdis is also used as a field index into PmnTable, so that table's
                             // column order must match the Valdis numbering.
-                            CurCmb.Items.Add(rs.Fields[Convert.ToInt32(ii)].Value);
+                            CurCmb.Items.Add(rs.Fields[ii].Value);
                             rs.MoveNext();
                             Int32 Max;
                             while (!rs.EOF)
                             {
-                                StrWk = Convert.ToString(rs.Fields[Convert.ToInt32(ii)].Value);
+                                StrWk = Convert.ToString(rs.Fields[ii].Value);
                                 Max = CurCmb.Items.Count;
                                 Boolean AFlg = false;
                                 for (Int32 i = 0; i < Max; i++)
@@ -259,7 +259,7 @@ namespace FenleRa
                             if (CurCmb.Items.Count > 1 || FInd == -1)
                             {
                                 Rectangle r;
-                                r = Vedt_NowFGrid.GetCellDisplayRectangle(Convert.ToInt32(NowCol), NowRow, false);
+                                r = Vedt_NowFGrid.GetCellDisplayRectangle(NowCol, NowRow, false);
                                 CmbDown = false;
                                 // The cell rectangle is relative to the grid, so the grid's own
                                 // offset is added to place the combo over the cell.
@@ -308,7 +308,7 @@ namespace FenleRa
         //'***********************************************************************
         private void Vedt_NowFGrid_KeyDown(object sender, KeyEventArgs e)
         {
-            if (Convert.ToInt16(Program.ExecMode) == 2)      /*変更な編集モード*/
+            if (Program.ExecMode == 2)      /*変更な編集モード*/
             {
                 if (e.KeyCode != Keys.Return)
                 {
@@ -351,7 +351,7 @@ namespace FenleRa
         private void Vedt_NowFGrid_CellValidated(object sender, DataGridViewCellEventArgs e)
         {
             /*ファイル欄は修正しない*/
-            if (Convert.ToInt32(e.ColumnIndex) == 0 || Vedt_NowFGrid.ReadOnly)
+            if (e.ColumnIndex == 0 || Vedt_NowFGrid.ReadOnly)
             {
                 return;
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AlvaVel;
 using VBLib;
@@ -17,83 +16,50 @@ namespace FenleRa
 		private System.ComponentModel.IContainer components;
 
 		public bool NewPmn { get; set; }
-		[AccessedThroughProperty("MainMenu1")]
 		public System.Windows.Forms.MenuStrip MainMenu1;
-		[AccessedThroughProperty("VedtMnuFile")]
 		public ToolStripMenuItem VedtMnuFile;
-		[AccessedThroughProperty("VedtMnuFileOpen")]
 		public ToolStripMenuItem VedtMnuFileOpen;
-		[AccessedThroughProperty("VedtMnuFileOW")]
 		public ToolStripMenuItem VedtMnuFileOW;
-		[AccessedThroughProperty("VedtMnuFileWrite")]
 		public ToolStripMenuItem VedtMnuFileWrite;
-		[AccessedThroughProperty("VedtMnuFileCan")]
 		public ToolStripMenuItem VedtMnuFileCan;
-		[AccessedThroughProperty("VedtMnuEdit")]
 		public ToolStripMenuItem VedtMnuEdit;
-		[AccessedThroughProperty("VedtMnuEditCut")]
 		public ToolStripMenuItem VedtMnuEditCut;
-		[AccessedThroughProperty("VedtMnuEditCopy")]
 		public ToolStripMenuItem VedtMnuEditCopy;
-		[AccessedThroughProperty("VedtMnuEditPaste")]
 		public ToolStripMenuItem VedtMnuEditPaste;
-		[AccessedThroughProperty("VedtPopIpt")]
 		public ToolStripMenuItem VedtPopIpt;
-		[AccessedThroughProperty("VedtPopIptNew")]
 		public ToolStripMenuItem VedtPopIptNew;
-		[AccessedThroughProperty("VedtPopIptOvw")]
 		public ToolStripMenuItem VedtPopIptOvw;
-		[AccessedThroughProperty("VedtPopTbl")]
 		public ToolStripMenuItem VedtPopTbl;
-		[AccessedThroughProperty("VedtPopTblNew")]
 		public ToolStripMenuItem VedtPopTblNew;
-		[AccessedThroughProperty("VedtPopTblSel")]
 		public ToolStripMenuItem VedtPopTblSel;
-		[AccessedThroughProperty("VedtPopCut")]
 		public ToolStripMenuItem VedtPopCut;
-		[AccessedThroughProperty("VedtPopCopy")]
 		public ToolStripMenuItem VedtPopCopy;
-		[AccessedThroughProperty("VedtPopPaste")]
 		public ToolStripMenuItem VedtPopPaste;
-		[AccessedThroughProperty("VedtHdrPop")]
 		public ToolStripMenuItem VedtHdrPop;
-		[AccessedThroughProperty("VedtHdrPopBef")]
 		public ToolStripMenuItem VedtHdrPopBef;
-		[AccessedThroughProperty("VedtHdrPopAft")]
 		public ToolStripMenuItem VedtHdrPopAft;
-		[AccessedThroughProperty("VedtHdrPopRen")]
 		public ToolStripMenuItem VedtHdrPopRen;
-		[AccessedThroughProperty("VedtHdrPopIns")]
 		public ToolStripMenuItem VedtHdrPopIns;
-		[AccessedThroughProperty("VedtHdrPopDel")]
 		public ToolStripMenuItem VedtHdrPopDel;
-		[AccessedThroughProperty("VedtHdrPopAdd")]
 		public ToolStripMenuItem VedtHdrPopAdd;
-		[AccessedThroughProperty("VedtHdrPopCpy")]
 		public ToolStripMenuItem VedtHdrPopCpy;
 		private ToolStrip Vedt_Toolbar;
 		private ToolStripButton toolStripButton1;
-		[AccessedThroughProperty("Vedt_Sld")]
 		public Viewer Vedt_Sld;
 		private ComboBox CurCmb;
 		private ComboBox Vedt_Combo;
 		private Button Vedt_OKBtn;
 		private Button VEdt_CanBtn;
 		private Button Vedt_TreeBtn;
-		[AccessedThroughProperty("CurEdit")]
 		public TextBox CurEdit;
 		private DataGridView Vedt_NowFGrid;
 		private ToolStripSeparator toolStripSeparator1;
 		private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
 		private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
 		private DataGridView Vedt_FlexGrid;
-		[AccessedThroughProperty("NowFPic")]
 		public PictureBox NowFPic;
-		[AccessedThroughProperty("NowFImg")]
 		public PictureBox NowFImg;
-		[AccessedThroughProperty("SplitPic")]
 		public PictureBox SplitPic;
-		[AccessedThroughProperty("SplitImg")]
 		public PictureBox SplitImg;
 		public bool EdtFlg { get; set; }
 		private bool LoadOK { get; set; }
@@ -331,12 +297,12 @@ namespace FenleRa
 					{
 						// The row is chosen by selecting a cell in column 1, not column 0, the
 						// row-number column.
-						Vedt_FlexGrid[1, (int)Program.LastTbl].Selected = true;
+						Vedt_FlexGrid[1, Program.LastTbl].Selected = true;
 					}
 					if (Program.ExecMode == 2)
 					{
 						// The grid selects whole rows here (FullRowSelect), so the row is selected.
-						Vedt_FlexGrid.Rows[(int)Program.LastTbl].Selected = true;
+						Vedt_FlexGrid.Rows[Program.LastTbl].Selected = true;
 					}
 				}
 			}
@@ -365,12 +331,12 @@ namespace FenleRa
 			if (Vedt_Toolbar.Visible == false)
 			{
 				Vedt_NowFGrid.Top = Vedt_Toolbar.Top;
-				((Control)Vedt_Sld).Top = Vedt_Toolbar.Top;
+				Vedt_Sld.Top = Vedt_Toolbar.Top;
 			}
 			else
 			{
-				Vedt_NowFGrid.Top = (int)((float)Vedt_Toolbar.Bottom);
-				((Control)Vedt_Sld).Top = (int)((float)Vedt_Toolbar.Bottom);
+				Vedt_NowFGrid.Top = Vedt_Toolbar.Bottom;
+				Vedt_Sld.Top = Vedt_Toolbar.Bottom;
 			}
 			// The horizontal splitter stays between the first height of the top grid and the first
 			// gap above the bottom edge.
@@ -385,7 +351,7 @@ namespace FenleRa
 
 			float tmpVal = SplitImg.Top - Vedt_NowFGrid.Top;
 			Vedt_NowFGrid.Height = (int)tmpVal;
-			((Control)Vedt_Sld).Height = (int)tmpVal;
+			Vedt_Sld.Height = (int)tmpVal;
 
 			// Moving Vedt_FlexGrid's top changes its height by the same amount, so its bottom edge
 			// stays in place.
@@ -408,14 +374,14 @@ namespace FenleRa
 
 			Vedt_NowFGrid.Height = (SplitImg.Top - Vedt_NowFGrid.Top);
 
-			((Control)Vedt_Sld).Left = (NowFImg.Right + 5);
-			((Control)Vedt_Sld).Width = (Vedt_FlexGrid.Right - ((Control)Vedt_Sld).Left);
-			((Control)Vedt_Sld).Height = Vedt_NowFGrid.Height;
+			Vedt_Sld.Left = (NowFImg.Right + 5);
+			Vedt_Sld.Width = (Vedt_FlexGrid.Right - Vedt_Sld.Left);
+			Vedt_Sld.Height = Vedt_NowFGrid.Height;
 
 			SplitImg.Left = Vedt_NowFGrid.Left;
 			SplitPic.Left = Vedt_NowFGrid.Left;
-			SplitImg.Width = ((((Control)Vedt_Sld).Right - Vedt_NowFGrid.Left));
-			SplitPic.Width = (((Control)Vedt_Sld).Right - Vedt_NowFGrid.Left);
+			SplitImg.Width = (Vedt_Sld.Right - Vedt_NowFGrid.Left);
+			SplitPic.Width = (Vedt_Sld.Right - Vedt_NowFGrid.Left);
 
 			NowFImg.Top = Vedt_NowFGrid.Top;
 			NowFPic.Top = Vedt_NowFGrid.Top;
@@ -820,7 +786,7 @@ namespace FenleRa
 				{
 					// The new cells follow the edit mode: editable only when EdtFlg is set, as in
 					// mode 3.
-					Vedt_FlexGrid[x, y].ReadOnly = (EdtFlg == false ? true : false);
+					Vedt_FlexGrid[x, y].ReadOnly = !EdtFlg;
 				}
 				Vedt_FlexGrid.Columns[x].Selected = true;
 				CurCombo_Show();
