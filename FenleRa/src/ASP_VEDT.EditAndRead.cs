@@ -152,13 +152,13 @@ namespace FenleRa
             // ワークＤＢ作成（変数）
             NowTblDb_Create();
 
-            Database OleDb = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
-            if (OleDb == null)
+            Database NowDB = DBFunc.GetDB(FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb"), 0);
+            if (NowDB == null)
                 return;
-            Recordset OleRs = DBFunc.GetRecordset(ref OleDb, "SELECT * FROM NowTable");
-            if(OleRs == null)
+            Recordset NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM NowTable");
+            if(NowRst == null)
             {
-                DBFunc.CloseDB(ref OleDb);
+                DBFunc.CloseDB(ref NowDB);
                 return;
             }
 
@@ -167,14 +167,14 @@ namespace FenleRa
                 // This placeholder row with Valnum 0 comes before all variables. Vedt_PMN_Read
                 // later fills it with the comment column's data, or with "呼び" when a new table is
                 // made.
-                OleRs.AddNew();
-                OleRs.Fields["Valnum"].Value = 0; 
-                OleRs.Fields["ValNo"].Value = 0; 
-                OleRs.Fields["ValName"].Value = "";
-                OleRs.Fields["Valdis"].Value = 0;
-                OleRs.Fields["ValLen"].Value = 0; 
-                OleRs.Fields["ValSmall"].Value  = 0; 
-                OleRs.Update();
+                NowRst.AddNew();
+                NowRst.Fields["Valnum"].Value = 0; 
+                NowRst.Fields["ValNo"].Value = 0; 
+                NowRst.Fields["ValName"].Value = "";
+                NowRst.Fields["Valdis"].Value = 0;
+                NowRst.Fields["ValLen"].Value = 0; 
+                NowRst.Fields["ValSmall"].Value  = 0; 
+                NowRst.Update();
 
                 // PDFテキストファイル
                 using (StreamReader r1 = new StreamReader(Program.SelPDFName, Encoding.Default))
@@ -225,17 +225,17 @@ namespace FenleRa
                                 Vedt_NowFGrid.Rows[w1].Cells[0].Style = cs;
                                 Vedt_NowFGrid.Rows[w1].Cells[1].ReadOnly = false;
 
-                                OleRs.AddNew();
-                                OleRs.Fields["Valnum"].Value = VCnt.ToString();
-                                OleRs.Fields["ValNo"].Value = n1.ToString();
-                                OleRs.Fields["ValName"].Value = st2;
-                                OleRs.Fields["Valdis"].Value = 0;
+                                NowRst.AddNew();
+                                NowRst.Fields["Valnum"].Value = VCnt.ToString();
+                                NowRst.Fields["ValNo"].Value = n1.ToString();
+                                NowRst.Fields["ValName"].Value = st2;
+                                NowRst.Fields["Valdis"].Value = 0;
                                 // Every variable starts with length 10 and 0 decimals.
                                 // Vedt_PMN_Read overwrites these values for variables that appear
                                 // in the PMN definitions.
-                                OleRs.Fields["ValLen"].Value = 10;
-                                OleRs.Fields["ValSmall"].Value = 0;
-                                OleRs.Update();
+                                NowRst.Fields["ValLen"].Value = 10;
+                                NowRst.Fields["ValSmall"].Value = 0;
+                                NowRst.Update();
                             }
                         }
                     }
@@ -248,8 +248,8 @@ namespace FenleRa
             }
             finally
             {
-                DBFunc.CloseRecordset(ref OleRs);
-                DBFunc.CloseDB(ref OleDb);
+                DBFunc.CloseRecordset(ref NowRst);
+                DBFunc.CloseDB(ref NowDB);
 
                 // 先頭列の凍結（変数がない場合）
                 if (VCnt == 0)
@@ -266,8 +266,8 @@ namespace FenleRa
             short EMsg = 3;  // 0:データチェック 1:ワークDB作成 2:ファイル作成 3:その他 
 
             // DB
-            Database OleDb = null;
-            Recordset OleRs = null;
+            Database NowDB = null;
+            Recordset NowRst = null;
             string fnam = FunctionClass.PathCombine(Program.TmpPath, "ASPALNOW.mdb");
 
             // コレクション
@@ -279,11 +279,11 @@ namespace FenleRa
 
             try
             {
-                OleDb = DBFunc.GetDB(fnam, 0);
-                if (OleDb == null)
+                NowDB = DBFunc.GetDB(fnam, 0);
+                if (NowDB == null)
                     throw new Exception();
-                OleRs = DBFunc.GetRecordset(ref OleDb, "SELECT * FROM NowTable");
-                if (OleRs == null)
+                NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM NowTable");
+                if (NowRst == null)
                     throw new Exception();
                 EMsg = 1; // ---------------------------------------------------- 1:ワークDB作成
 
@@ -349,15 +349,15 @@ namespace FenleRa
                         {
                             // The "ｺﾒﾝﾄ" column is stored in the placeholder row with Valnum 0
                             // that Vedt_PDF_Read inserts first.
-                            OleRs.FindFirst("Valnum = 0");
-                            if (!OleRs.NoMatch)
+                            NowRst.FindFirst("Valnum = 0");
+                            if (!NowRst.NoMatch)
                             {
-                                OleRs.Edit();
-                                OleRs.Fields["ValName"].Value = s3;
-                                OleRs.Fields["Valdis"].Value = n1;
-                                OleRs.Fields["ValLen"].Value = l1;
-                                OleRs.Fields["ValSmall"].Value = d1;
-                                OleRs.Update();
+                                NowRst.Edit();
+                                NowRst.Fields["ValName"].Value = s3;
+                                NowRst.Fields["Valdis"].Value = n1;
+                                NowRst.Fields["ValLen"].Value = l1;
+                                NowRst.Fields["ValSmall"].Value = d1;
+                                NowRst.Update();
                             }
                         }
                         else
@@ -365,20 +365,20 @@ namespace FenleRa
                             // The leading character of the kind is dropped and the rest is taken
                             // as the variable number. That number is matched to ValNo in NowTable.
                             string wno = ExtendFunc.ConvertToInt32(s2.Substring(1)).ToString();
-                            OleRs.FindFirst("ValNo = " + Convert.ToString(wno));
-                            if (!OleRs.NoMatch)
+                            NowRst.FindFirst("ValNo = " + Convert.ToString(wno));
+                            if (!NowRst.NoMatch)
                             {
-                                OleRs.Edit();
-                                OleRs.Fields["ValName"].Value = s3;
-                                OleRs.Fields["Valdis"].Value = n1;
-                                OleRs.Fields["ValLen"].Value = l1;
-                                OleRs.Fields["ValSmall"].Value = d1;
-                                OleRs.Update();
+                                NowRst.Edit();
+                                NowRst.Fields["ValName"].Value = s3;
+                                NowRst.Fields["Valdis"].Value = n1;
+                                NowRst.Fields["ValLen"].Value = l1;
+                                NowRst.Fields["ValSmall"].Value = d1;
+                                NowRst.Update();
                                 if (Program.ExecMode == 3)
                                 {
                                     // Valnum is 1-based, so Valnum - 1 is the grid row that
                                     // Vedt_PDF_Read added for that variable.
-                                    Vedt_NowFGrid.Rows[OleRs.Fields["Valnum"].Value - 1].Cells[1].Value = s3;
+                                    Vedt_NowFGrid.Rows[NowRst.Fields["Valnum"].Value - 1].Cells[1].Value = s3;
                                 }
                             }
                         }
@@ -389,18 +389,18 @@ namespace FenleRa
 
                     // The NowTable recordset is closed and the DB reopened before the CREATE
                     // TABLE. PmnTable is then opened on the new connection.
-                    DBFunc.CloseRecordset(ref OleRs);
+                    DBFunc.CloseRecordset(ref NowRst);
 
                     EMsg = 3; // --------------------------------------------------3:ワークDB作成
                     // ＤＢ作成
-                    OleDb.Execute("CREATE TABLE PmnTable (" + st1 + ");");
-                    DBFunc.CloseDB(ref OleDb);
+                    NowDB.Execute("CREATE TABLE PmnTable (" + st1 + ");");
+                    DBFunc.CloseDB(ref NowDB);
 
-                    OleDb = DBFunc.GetDB(fnam, 0);
-                    if (OleDb == null)
+                    NowDB = DBFunc.GetDB(fnam, 0);
+                    if (NowDB == null)
                         throw new Exception();
-                    OleRs = DBFunc.GetRecordset(ref OleDb, "SELECT * FROM PmnTable");
-                    if (OleRs == null)
+                    NowRst = DBFunc.GetRecordset(ref NowDB, "SELECT * FROM PmnTable");
+                    if (NowRst == null)
                         throw new Exception();
 
 
@@ -497,7 +497,7 @@ namespace FenleRa
                         // 2列目以降
                         int m1 = 0;
                         int k1 = 0; // byte pos
-                        OleRs.AddNew(); // pmn流し込み用
+                        NowRst.AddNew(); // pmn流し込み用
                         // Only the definitions actually read have a width and a PmnTable column.
                         while (m1 < c2.Count)
                         {
@@ -516,7 +516,7 @@ namespace FenleRa
                             }
                             // Field index m1 + 1 skips ValID, which is the COUNTER column and the
                             // first one in PmnTable.
-                            OleRs.Fields[m1 + 1].Value = s2; // 流し込み用
+                            NowRst.Fields[m1 + 1].Value = s2; // 流し込み用
 
                             k1 = k1 + c2[m1];
                             m1++;
@@ -537,7 +537,7 @@ namespace FenleRa
                                 Vedt_FlexGrid[m1, ww + 1].Value = s2;
                             }
                         }
-                        OleRs.Update();
+                        NowRst.Update();
                     }
                 }
 
@@ -594,26 +594,26 @@ namespace FenleRa
                             // ワークDB
                             for (n1 = 0; n1 <= VCnt; n1++)
                             {
-                                // OleRs is still the NowTable recordset here only when the failure
-                                // came before PmnTable was opened. If OleRs is null, the
+                                // NowRst is still the NowTable recordset here only when the failure
+                                // came before PmnTable was opened. If NowRst is null, the
                                 // surrounding empty catch swallows the error.
-                                OleRs.FindFirst("Valnum = " + Convert.ToString(n1));
-                                if (!OleRs.NoMatch)
+                                NowRst.FindFirst("Valnum = " + Convert.ToString(n1));
+                                if (!NowRst.NoMatch)
                                 {
-                                    OleRs.Edit();
+                                    NowRst.Edit();
                                     if (n1 == 0)
                                     {
-                                        OleRs.Fields["ValName"].Value = "呼び";
+                                        NowRst.Fields["ValName"].Value = "呼び";
                                         Vedt_FlexGrid.Columns[1].HeaderText = "呼び";
                                     }
                                     else
                                     {
-                                        Vedt_FlexGrid.Columns[n1 + 1].HeaderText = OleRs.Fields["ValName"].Value;
+                                        Vedt_FlexGrid.Columns[n1 + 1].HeaderText = NowRst.Fields["ValName"].Value;
                                     }
-                                    OleRs.Fields["Valdis"].Value = n1 + 1;
-                                    OleRs.Fields["ValLen"].Value = 10;
-                                    OleRs.Fields["ValSmall"].Value = 0;
-                                    OleRs.Update();
+                                    NowRst.Fields["Valdis"].Value = n1 + 1;
+                                    NowRst.Fields["ValLen"].Value = 10;
+                                    NowRst.Fields["ValSmall"].Value = 0;
+                                    NowRst.Update();
                                 }
                             }
 
@@ -642,8 +642,8 @@ namespace FenleRa
             }
             finally
             {
-                DBFunc.CloseRecordset(ref OleRs);
-                DBFunc.CloseDB(ref OleDb);
+                DBFunc.CloseRecordset(ref NowRst);
+                DBFunc.CloseDB(ref NowDB);
             }
         }
 	}
