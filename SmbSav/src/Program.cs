@@ -1,5 +1,4 @@
 using System;
-using System.Xml.XPath;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -112,14 +111,14 @@ namespace SmbSav
                     break;
                 else
                 {
-                    System.IO.DirectoryInfo di_ = System.IO.Directory.GetParent(SK2KHome);
-                    if (di_ == null)
+                    System.IO.DirectoryInfo parentDir = System.IO.Directory.GetParent(SK2KHome);
+                    if (parentDir == null)
                     {
                         SK2KHome = "";
                         break;
                     }
                     else
-                        SK2KHome = di_.FullName;
+                        SK2KHome = parentDir.FullName;
                 }
             }
             // Falls back to the executable's folder so that SK2KHome is never empty and always

@@ -161,9 +161,9 @@ namespace SmbSav
 							if ((tnode != null))
 							{
 								tnode.Expand();
-								foreach (DirectoryInfo kanaDir in dirs)
+								foreach (DirectoryInfo subDir in dirs)
 								{
-									tnode.Nodes.Add(kanaDir.FullName + "\\", kanaDir.Name).ImageIndex = 1;
+									tnode.Nodes.Add(subDir.FullName + "\\", subDir.Name).ImageIndex = 1;
 								}
 							}
 						}
@@ -183,7 +183,7 @@ namespace SmbSav
 
 		private void SmbSav_Resize(object sender, EventArgs e)
 		{
-			Program.SetWindowPos(Handle.ToInt32(), -1, 0, 0, 0, 0, 3);
+			Program.SetWindowPos(Handle.ToInt32(), Program.HWND_TOPMOST, 0, 0, 0, 0, Program.SWP_NOSIZE | Program.SWP_NOMOVE);
 		}
 
 		private void SmbSavName_KeyDown(object sender, KeyEventArgs e)
@@ -261,9 +261,9 @@ namespace SmbSav
 				}
 
 				TreeNode ndParent = e.Node;
-				foreach (DirectoryInfo kanaDir in dirs)
+				foreach (DirectoryInfo subDir in dirs)
 				{
-					ndParent.Nodes.Add(kanaDir.FullName + "\\", kanaDir.Name).ImageIndex = 1;
+					ndParent.Nodes.Add(subDir.FullName + "\\", subDir.Name).ImageIndex = 1;
 				}
 				// This is reset before Expand so AfterExpand gives the node the open-folder icon.
 				TreeBgn = false;
