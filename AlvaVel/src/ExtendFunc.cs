@@ -60,30 +60,22 @@ namespace AlvaVel
 
         public static Point TopLeft(this Rectangle pVal)
         {
-            int iTop = pVal.Top;
-
-            return new Point(pVal.Left, iTop);
+            return new Point(pVal.Left, pVal.Top);
         }
 
         public static Point TopRight(this Rectangle pVal)
         {
-            int iTop = pVal.Top;
-
-            return new Point(pVal.Right, iTop);
+            return new Point(pVal.Right, pVal.Top);
         }
 
         public static Point BottomLeft(this Rectangle pVal)
         {
-            int iBottom = pVal.Bottom;
-
-            return new Point(pVal.Left, iBottom);
+            return new Point(pVal.Left, pVal.Bottom);
         }
 
         public static Point BottomRight(this Rectangle pVal)
         {
-            int iBottom = pVal.Bottom;
-
-            return new Point(pVal.Right, iBottom);
+            return new Point(pVal.Right, pVal.Bottom);
         }
 
         /// <summary>
